@@ -1,0 +1,4 @@
+using System.Runtime.InteropServices;
+
+
+[assembly: ComVisible(false)]
