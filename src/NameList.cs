@@ -248,10 +248,12 @@ namespace NorreLix
 
 		private void menuItem1_Click(object sender, System.EventArgs e)
 		{
+			DGrid.Sort(DGrid.Columns[DGrid.CurrentCell.ColumnIndex],ListSortDirection.Ascending);
 		}
 
 		private void menuItem2_Click(object sender, System.EventArgs e)
 		{
+			DGrid.Sort(DGrid.Columns[DGrid.CurrentCell.ColumnIndex],ListSortDirection.Descending);
 		}
 		private void cmdSearch_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
 		{

@@ -2,10 +2,8 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using NorreLix.Master_Forms;
 using System.Data.OleDb;
 using System.Data;
-using LumenWorks.Framework.IO.Csv;
 
 
 using System.Text;
@@ -16,7 +14,6 @@ using CrystalDecisions.CrystalReports.Engine;
 using NorreLix;
 
 
-using NorreLix.Accounts_Forms;
 
 
 namespace NorreLix

@@ -6,7 +6,6 @@ using Microsoft.Win32;
 using System.IO;
 using System.Drawing.Printing;
 using System.Security.Principal;
-using LumenWorks.Framework.IO.Csv;
 using System.Data.Sql;
 using System.Data.OleDb;
 using System.Data.SqlClient;
@@ -17,7 +16,6 @@ using System.Drawing.Imaging;
 using CrystalDecisions.Shared;
 using CrystalDecisions.CrystalReports.Engine;
 using NorreLix.Reports;
-using NorreLix.Class;
 using AxMSFlexGridLib;
 using OfficeOpenXml;
 

@@ -84,7 +84,7 @@ namespace NorreLix.Administrator
             // Deductions carry no date of their own; they follow the date of the voucher whose
             // vcount they reference.
             txtLog.Text += "Update deductions:Acc in " + Connection.executeNonQuery("update deductions set Acc='" + Escape(txtAcc_1.Text) + "' where Acc='" + Escape(txtAcc_2.Text) + "' and voucherID in (select vcount from Vouchers where  dateofrecp>='"+dtpFrom.Value.ToString("yyyy-MM-dd")+"' and dateofrecp<='"+dtpTo.Value.ToString("yyyy-MM-dd")+"') ") + "Rows.\r\n";
-            txtLog.Text += "Update Docket:ProdCode in " + Connection.executeNonQuery("update Docket set ProdCode ='" + Escape(txtAcc_1.Text) + "' where ProdCode='" + Escape(txtAcc_2.Text) + "' and  (select fd from docketMaster where  Date>='"+dtpFrom.Value.ToString("yyyy-MM-dd")+"' and date<='"+dtpTo.Value.ToString("yyyy-MM-dd")+"')") + "Rows.\r\n";
+            txtLog.Text += "Update Docket:ProdCode in " + Connection.executeNonQuery("update Docket set ProdCode ='" + Escape(txtAcc_1.Text) + "' where ProdCode='" + Escape(txtAcc_2.Text) + "' and  FD in (select fd from docketMaster where  Date>='"+dtpFrom.Value.ToString("yyyy-MM-dd")+"' and date<='"+dtpTo.Value.ToString("yyyy-MM-dd")+"')") + "Rows.\r\n";
             txtLog.Text += "Update DocketMaster:Party_Code in " + Connection.executeNonQuery("update DocketMaster set Party_Code ='" + Escape(txtAcc_1.Text) + "' where Party_Code='" + Escape(txtAcc_2.Text) + "' and date>='"+dtpFrom.Value.ToString("yyyy-MM-dd")+"' and date<='"+dtpTo.Value.ToString("yyyy-MM-dd")+"'") + "Rows.\r\n";
         }
     }
