@@ -4,6 +4,7 @@
 //   SELECT [DISTINCT] TOP n ...     -> SELECT [DISTINCT] ... LIMIT n (at the end of that select)
 //   exec [dbo].[proc] 'a','b'       -> select * from "dbo"."proc"('a','b')
 //   ?                               -> $1, $2 ... (bound by position)
+//   LIKE                            -> ILIKE (SQL Server's default collation compares without case)
 // String literals, "quoted names" and comments are left as they are. Result column names are
 // given back as SQL Server gives them (ColumnNames).
 using System.Collections.Generic;
@@ -109,6 +110,10 @@ namespace System.Data.OleDb
                     text.Append('(');
                     exec = true;
                     k = j - 1;
+                }
+                else if (word == "like")
+                {
+                    text.Append("ILIKE");
                 }
                 else if (word == "top" && (word1 == "select" || ((word1 == "distinct" || word1 == "all") && word2 == "select")))
                 {
