@@ -254,7 +254,7 @@ namespace NorreLix.Tests
 			Db.Exec("insert into Docket(sno, FD, ProdDesc, Qty) values (1,'FD-1','Calendar',100), (2,'FD-2','Diary',50), (3,'SD-1','Calendar',10)");
 			Db.Exec("insert into DeleiveryChalan(AdviceNo, sno, Qty) values ('A-1',1,30)");
 			frmDocketRegisterNew form = Ui.Open<frmDocketRegisterNew>("Docket Register (New)");
-			Ui.Get<ComboBox>(form, "OptionComboTxt").Text = "FD";
+			Ui.Get<ComboBox>(form, "OptionComboTxt").Text = "FD"; // picks the list item "Fd"
 			Ui.Get<ComboBox>(form, "cmbFilter").SelectedItem = "Order Description";
 			Ui.Get<TextBox>(form, "txtFilter").Text = "Calendar";
 			Ui.Click(form, "CmdShow");
