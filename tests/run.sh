@@ -3,7 +3,7 @@
 # and runs the xunit tests under Mono inside xvfb-run, closing with "N passed, N failed".
 set -e
 cd "$(dirname "$0")/.."
-bash db/up.sh --fresh
+NORRELIX_DB=norrelix_test bash db/up.sh --fresh
 dotnet build tests/NorreLix.Tests.csproj -c Release -nologo -v q
 RUNNER=${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe
 OUT=$(mktemp)
