@@ -357,8 +357,8 @@ namespace NorreLix.Tests
 		/// <summary>A double-click on a row of the grid, as the mouse gives it.</summary>
 		static void DoubleClick(AxMSFlexGrid grid, int row)
 		{
-			grid.RowSel = row;
 			DataGridView cells = grid.Controls.OfType<DataGridView>().Single();
+			cells.CurrentCell = cells.Rows[row].Cells[0];
 			typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(cells, new object[] { EventArgs.Empty });
 		}
 

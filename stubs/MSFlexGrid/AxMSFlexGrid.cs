@@ -80,7 +80,6 @@ namespace AxMSFlexGridLib
 		public int RowSel
 		{
 			get { return rowSel; }
-			set { rowSel = value; }
 		}
 
 		/// <summary>
