@@ -11,14 +11,14 @@ namespace NorreLix
 	public class Connection
 	{
 		/// <summary>
-		/// The rows the query returns, all Unchanged, so later edits show up in GetChanges.
+		/// The rows the query returns, all Unchanged (as Fill leaves them), so later edits show up in
+		/// GetChanges.
 		/// </summary>
 		public static DataTable executeQuery(string sql)
 		{
 			DataTable table = new DataTable();
 			OleDbDataAdapter da = new OleDbDataAdapter(sql, FrontClass.dbConnection);
 			da.Fill(table);
-			table.AcceptChanges();
 			return table;
 		}
 
