@@ -143,7 +143,7 @@ namespace NorreLix
 				myDataAdapter.Fill(ds,"Acc");
 				
 				//*Bill payable
-				cmdText="SELECT [DATE], VR AS vnum, ACC AS CreditAccount, SUM(AmountCredit) AS Amount, 0 AS Bill "+
+				cmdText="SELECT [DATE], VR AS vnum, ACC AS CreditAccount, SUM(AmountCredit) AS Amount, CAST(0 AS float) AS Bill "+
 						" FROM Ledger WHERE  acc=? and "+ 
 						"  AmountCredit>0 AND (ACC LIKE '1%')  GROUP BY [DATE], VR, ACC ORDER BY [DATE],VNUM";
 				// One row per date and voucher, summing the credits. Bill starts at 0 and is

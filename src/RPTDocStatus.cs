@@ -122,10 +122,10 @@ namespace NorreLix
                             // parameter, so the typed text never becomes part of the SQL.
                             string SQLString1 = "Select P.DocketID, P.ProdID, S.name, P.Quantity from Planned P, Stock S where P.docketID=? AND S.StockACC = P.ProdID";
 			                string SQLString2 = "Select * from TView where DocketID=?";
-                            // Grouping by Docket.sno keeps each docket line separate; joined sales
-                            // and delivery rows are summed, while order amount, quantity and rate
-                            // are averaged so the line's own values are not multiplied by the
-                            // join. Example: ordered qty 100 with deliveries of 30 and 20 gives
+                            // Grouping by Docket.sno keeps each docket line separate; the line's
+                            // sales and deliveries are each summed before the join, so neither
+                            // multiplies the other, and order amount, quantity and rate are
+                            // averaged. Example: ordered qty 100 with deliveries of 30 and 20 gives
                             // Qty_Issued 50 and Balance 50.
                             string SQLString3 = @"SELECT     Docket.FD,  
                                                 DocketMaster.[Date] AS Docket_date,   
@@ -146,8 +146,8 @@ namespace NorreLix
                                                 DocketMaster ON Docket.FD = DocketMaster.FD INNER JOIN  
                                                 AccountMaster AccountMaster_1 ON DocketMaster.Party_Code = AccountMaster_1.codeNo INNER JOIN  
                                                 CompanyFirstDetail CompanyDetails ON AccountMaster_1.codeNo = CompanyDetails.code LEFT OUTER JOIN  
-                                                Sales ON Docket.sno = Sales.sno LEFT OUTER JOIN  
-                                                DeleiveryChalan ON Docket.sno = DeleiveryChalan.sno  
+                                                (SELECT sno, SUM(AMOUNT) AS AMOUNT FROM Sales GROUP BY sno) Sales ON Docket.sno = Sales.sno LEFT OUTER JOIN  
+                                                (SELECT sno, SUM(Qty) AS Qty FROM DeleiveryChalan GROUP BY sno) DeleiveryChalan ON Docket.sno = DeleiveryChalan.sno  
                                                 WHERE     (Docket.FD = ?)  GROUP BY Docket.sno, Docket.ProdCode,  Docket.FD, DocketMaster.[Date], " +
                                         @"Docket.unit, Docket.ProdDesc, AccountMaster_1.Name, DocketMaster.RefNum,  DocketMaster.ODate,  
                                          CompanyDetails.Address_1,  CompanyDetails.Address_2";

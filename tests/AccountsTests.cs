@@ -209,7 +209,7 @@ namespace NorreLix.Tests
 		public void PayableUsesThePaymentsUpOnTheOldestBillsFirst()
 		{
 			Db.Exec("insert into AccountMaster(codeNo, Name) values ('125001','Acme Press'), ('510001','Paper Consumed'), ('100001','Cash')");
-			Db.Exec("insert into Purchase(INV, Date, DebitAccount, CreditAccount, Amount) values ('B-1','2026-12-01','510001','125001',1000), ('B-2','2026-12-05','510001','125001',800), ('B-3','2026-12-09','510001','125001',400)");
+			Db.Exec("insert into Purchase(INV, Date, DebitAccount, CreditAccount, Amount) values ('B-1','2026-12-01','510001','125001',1000), ('B-2','2026-12-05','510001','125001',800), ('B-3','2026-12-09','510001','125001',400.75)");
 			Db.Exec("insert into Vouchers(VNum, dateofrecp, debitAccount, CreditAccount, Amount) values ('V-1','2026-12-10','125001','100001',1500)");
 			Payable pay = Ui.Open<Payable>("Payable");
 			Ui.Get<TextBox>(pay, "txtCode").Text = "125001";
@@ -218,7 +218,7 @@ namespace NorreLix.Tests
 			Assert.Contains("txtParty: 125001     Acme Press", shown);
 			Assert.Contains("| B-1 | 125001 | 1000 | 0", shown);
 			Assert.Contains("| B-2 | 125001 | 800 | 300", shown);
-			Assert.Contains("| B-3 | 125001 | 400 | 400", shown);
+			Assert.Contains("| B-3 | 125001 | 400.75 | 400.75", shown);
 			Ui.Get<TextBox>(pay, "txtCode").Text = "199999";
 			Assert.StartsWith("Code Not Found \n", Press(pay, "cmdAccept").Single());
 		}

@@ -29,7 +29,7 @@ namespace NorreLix.Tests
 		{
 			Db.Exec("insert into DocketMaster(FD, Date, Party_Code) values ('FD-1','2026-12-01','125001'), ('FD-2','2026-12-02','125001')");
 			Db.Exec("insert into Docket(sno, FD, ProdDesc, Qty, Rate, Amount) values (1,'FD-1','Calendar',100,10,1000), (2,'FD-1','Diary',40,5,200), (3,'FD-2','Poster',10,1,10)");
-			Db.Exec("insert into DeleiveryChalan(AdviceNo, sno, Qty) values ('A-1',1,30)");
+			Db.Exec("insert into DeleiveryChalan(AdviceNo, sno, Qty) values ('A-1',1,30), ('A-2',1,20)");
 			Db.Exec("insert into Sales(sno, vnum, AMOUNT) values (1,'S-1',300)");
 			RPTDocStatus form = Ui.Open<RPTDocStatus>("Docket Status");
 			Ui.Get<ComboBox>(form, "cmbDocketNo").Text = "FD-1";
@@ -37,8 +37,8 @@ namespace NorreLix.Tests
 			List<Dictionary<string, string>> lines = Rows(Ui.LastReport(), "DocketStatus");
 			Assert.Equal(new[] { "Calendar", "Diary" }, lines.Select(l => l["name"]).OrderBy(n => n));
 			Dictionary<string, string> calendar = lines.Single(l => l["name"] == "Calendar");
-			Assert.Equal(30m, Num(calendar["qty_issued"]));
-			Assert.Equal(70m, Num(calendar["balance"]));
+			Assert.Equal(50m, Num(calendar["qty_issued"]));
+			Assert.Equal(50m, Num(calendar["balance"]));
 			Assert.Equal(300m, Num(calendar["suppliedrs"]));
 			Assert.Equal(700m, Num(calendar["balancers"]));
 			Assert.Equal("Acme Press Mall Road", calendar["party"]);
@@ -252,7 +252,7 @@ namespace NorreLix.Tests
 		{
 			Db.Exec("insert into DocketMaster(FD, Date, Party_Code, OrderDesc) values ('FD-1','2026-12-01','125001','Wall Calendars'), ('FD-2','2026-12-02','125001','Diaries'), ('SD-1','2026-12-03','125001','Wall Calendars')");
 			Db.Exec("insert into Docket(sno, FD, ProdDesc, Qty) values (1,'FD-1','Calendar',100), (2,'FD-2','Diary',50), (3,'SD-1','Calendar',10)");
-			Db.Exec("insert into DeleiveryChalan(AdviceNo, sno, Qty) values ('A-1',1,30)");
+			Db.Exec("insert into DeleiveryChalan(AdviceNo, sno, Qty) values ('A-1',1,30), ('A-2',1,20)");
 			frmDocketRegisterNew form = Ui.Open<frmDocketRegisterNew>("Docket Register (New)");
 			Ui.Get<ComboBox>(form, "OptionComboTxt").Text = "FD"; // picks the list item "Fd"
 			Ui.Get<ComboBox>(form, "cmbFilter").SelectedItem = "Order Description";
@@ -261,7 +261,7 @@ namespace NorreLix.Tests
 			string shown = Ui.Shown(Ui.Get<CrystalReportViewer>(form, "CRViewer"));
 			Dictionary<string, string> line = Rows(shown, "DocketRegister").Single();
 			Assert.Equal("FD-1", line["fd"]);
-			Assert.Equal(70m, Num(line["balance"]));
+			Assert.Equal(50m, Num(line["balance"]));
 			Assert.Contains("txtCompany: Riverside Printing Works", shown);
 		}
 

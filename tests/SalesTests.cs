@@ -151,6 +151,7 @@ namespace NorreLix.Tests
 		public void ShowInvoiceCallerApiShowsTheInvoiceUnderTheGivenHeading()
 		{
 			Invoices();
+			Db.Exec("insert into CompanyDetails(ID, code, Address_1) values (2,'125001','Warehouse')");
 			ShowCrysRpt bill = Bill("");
 			bill.ShowInvoice("S-1", "DELIVERY BILL");
 			string shown = Shown(bill);
