@@ -26,6 +26,7 @@ namespace NorreLix
 		public string completeID="";
 		private System.ComponentModel.IContainer components = null;
 		private bool lastNumeric=true;
+		private int keyDownRow;
 
 		public NameList()
 		{
@@ -151,6 +152,7 @@ namespace NorreLix
 			this.DGrid.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.DGrid_CellDoubleClick);
 			this.DGrid.MouseUp += new System.Windows.Forms.MouseEventHandler(this.DGrid_MouseUp);
 			this.DGrid.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.DGrid_KeyPress);
+			this.DGrid.KeyDown += new System.Windows.Forms.KeyEventHandler(this.DGrid_KeyDown);
 			// 
 			// colName
 			// 
@@ -292,6 +294,13 @@ namespace NorreLix
 			Close();
 		}
 		
+		// Enter moves the grid down a row before KeyPress sees it, so the row that was current
+		// when the key went down is kept here for the Enter branch below.
+		private void DGrid_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
+		{
+			keyDownRow=DGrid.CurrentCellAddress.Y;
+		}
+
 		//keyboard actions
 		private void DGrid_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
@@ -302,12 +311,12 @@ namespace NorreLix
 					Close();
 				else if((int)e.KeyChar==13)//for key enter
 				{	
-					id=DGrid.Rows[DGrid.CurrentCell.RowIndex-1].Cells[1].Value.ToString().Trim();
+					id=DGrid.Rows[keyDownRow].Cells[1].Value.ToString().Trim();
 					for(int i=0;i<=DGrid.Columns.Count-2;i++)
 					{
-						completeID+=DGrid.Rows[DGrid.CurrentCell.RowIndex-1].Cells[i].Value.ToString().Trim() +" |";
+						completeID+=DGrid.Rows[keyDownRow].Cells[i].Value.ToString().Trim() +" |";
 					}
-					completeID+=DGrid.Rows[DGrid.CurrentCell.RowIndex-1].Cells[DGrid.Columns.Count-1].Value.ToString().Trim();
+					completeID+=DGrid.Rows[keyDownRow].Cells[DGrid.Columns.Count-1].Value.ToString().Trim();
 
 					
 					Close();

@@ -485,7 +485,7 @@ And (Docket.FD not in (Select fd from docketStatus where BillingStatus='Closed')
                     worksheet.Cells["A2"].Value = "Docket Register";
 
                     worksheet.Cells["A3"].Value = "Pending Bill Amount";
-                    worksheet.Cells["C3"].Formula = "=SUM(M:M)";
+                    worksheet.Cells["C3"].Formula = "=SUBTOTAL(9,M:M)";
                     worksheet.Cells["C3"].Style.Numberformat.Format = "#,##0.00";
                     worksheet.Cells["A3:C3"].Style.Fill.PatternType = OfficeOpenXml.Style.ExcelFillStyle.Solid;
                     worksheet.Cells["A3:C3"].Style.Fill.BackgroundColor.SetColor(Color.LightGreen);
@@ -500,7 +500,7 @@ And (Docket.FD not in (Select fd from docketStatus where BillingStatus='Closed')
                         {
                             worksheet.Cells["A" + r.ToString() + ":M" + r.ToString()].Style.Fill.PatternType = OfficeOpenXml.Style.ExcelFillStyle.Solid;
                             worksheet.Cells["A" + r.ToString() + ":M" + r.ToString()].Style.Fill.BackgroundColor.SetColor(Color.LightBlue);
-                            worksheet.Cells["M" + r.ToString()].Formula = "=SUM(M" + sr.ToString() + ":M" + (r - 1).ToString() + ")";
+                            worksheet.Cells["M" + r.ToString()].Formula = "=SUBTOTAL(9,M" + sr.ToString() + ":M" + (r - 1).ToString() + ")";
                             worksheet.Cells["M" + r.ToString()].Style.Numberformat.Format = "#,##0";
                             r++;
                             sr = r;
@@ -522,7 +522,7 @@ And (Docket.FD not in (Select fd from docketStatus where BillingStatus='Closed')
                             worksheet.Cells["A2"].Value = "Docket Register";
 
                             worksheet.Cells["A3"].Value = "Pending Bill Amount";
-                            worksheet.Cells["C3"].Formula = "=SUM(M:M)";
+                            worksheet.Cells["C3"].Formula = "=SUBTOTAL(9,M:M)";
                             worksheet.Cells["C3"].Style.Numberformat.Format = "#,##0";
                             worksheet.Cells["A3:C3"].Style.Fill.PatternType = OfficeOpenXml.Style.ExcelFillStyle.Solid;
                             worksheet.Cells["A3:C3"].Style.Fill.BackgroundColor.SetColor(Color.LightGreen);
@@ -657,6 +657,13 @@ And (Docket.FD not in (Select fd from docketStatus where BillingStatus='Closed')
                         }
                         oldFd = dr["FD"].ToString();
                         r++;
+                    }
+                    if (oldFd != "")
+                    {
+                        worksheet.Cells["A" + r.ToString() + ":M" + r.ToString()].Style.Fill.PatternType = OfficeOpenXml.Style.ExcelFillStyle.Solid;
+                        worksheet.Cells["A" + r.ToString() + ":M" + r.ToString()].Style.Fill.BackgroundColor.SetColor(Color.LightBlue);
+                        worksheet.Cells["M" + r.ToString()].Formula = "=SUBTOTAL(9,M" + sr.ToString() + ":M" + (r - 1).ToString() + ")";
+                        worksheet.Cells["M" + r.ToString()].Style.Numberformat.Format = "#,##0";
                     }
                     FileInfo excelFile = new FileInfo(path);
                     sp.SaveAs(excelFile);

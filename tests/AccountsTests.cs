@@ -109,7 +109,9 @@ namespace NorreLix.Tests
 				DataGridView grid = Ui.Get<DataGridView>(f, "DGrid");
 				listed = grid.Rows.Count;
 				Raise(grid, "OnKeyPress", new KeyPressEventArgs('b'));
-				Raise(grid, "OnCellDoubleClick", new DataGridViewCellEventArgs(0, grid.CurrentCell.RowIndex));
+				// Bharat Paper is the last row: Enter leaves the grid where it is.
+				Raise(grid, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+				Raise(grid, "OnKeyPress", new KeyPressEventArgs('\r'));
 			});
 			Assert.Equal(2, listed);
 			Assert.Equal("Bharat Paper |125002", shown.completeID);

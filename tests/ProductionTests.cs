@@ -313,6 +313,12 @@ namespace NorreLix.Tests
 				Assert.Equal(new object[] { "Acme Press", "FD-1", 400.0 }, new[] { imran.Cells["A4"].Value, imran.Cells["A7"].Value, imran.Cells["M7"].Value });
 				Assert.Equal(new object[] { "Bolt Traders", "FD-2", 1000.0 }, new[] { sara.Cells["A4"].Value, sara.Cells["A7"].Value, sara.Cells["M7"].Value });
 				Assert.EndsWith(":M7)", imran.Cells["M8"].Formula);
+				Assert.EndsWith(":M7)", sara.Cells["M8"].Formula);
+				// EPPlus's own calculator does not take the leading "=" that the export writes.
+				foreach (ExcelRangeBase cell in imran.Cells.Concat(sara.Cells).Where(c => c.Formula != ""))
+					cell.Formula = cell.Formula.TrimStart('=');
+				book.Workbook.Calculate();
+				Assert.Equal(new object[] { 400.0, 1000.0, 1000.0 }, new[] { imran.Cells["C3"].Value, sara.Cells["C3"].Value, sara.Cells["M8"].Value });
 			}
 			File.Delete(path);
 		}
