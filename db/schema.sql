@@ -424,38 +424,47 @@ LANGUAGE sql STABLE AS $$
 $$;
 
 -- The stored procedure dbo.GetBillPending, as a set-returning function (the OLE DB stand-in turns
--- exec [dbo].[GetBillPending] 'from','to','prefix' into select * from dbo.getbillpending(...)).
+-- exec [dbo].[GetBillPending] 'from','to','prefix','filter' into select * from dbo.getbillpending(...)).
 -- One row per docket line of the dockets whose FD starts with the prefix (case-insensitively) and
 -- whose date lies in the period (the whole "to" day included), where the quantity supplied on
 -- delivery challans exceeds the quantity billed on sales; ordered by SalesPerson, Name, FD.
 -- The numbers are never NULL; SalesPerson is DocketMaster.SalesPerson, or 'Unassigned'.
-CREATE FUNCTION GetBillPending(p_from timestamp, p_to timestamp, p_prefix varchar)
+-- The filter is the Docket Register's own SQL condition (" and <column> like '%text%' ", or empty),
+-- over Docket, DocketMaster, AccountMaster and CompanyFirstDetail by name; its LIKE compares
+-- without case, as SQL Server's collation does.
+CREATE FUNCTION GetBillPending(p_from timestamp, p_to timestamp, p_prefix varchar, p_filter varchar)
 RETURNS TABLE (SalesPerson varchar, FD varchar, Name varchar, Docket_Date timestamp,
                OrderDesc varchar, ProdDesc varchar, OrderedQty numeric, Unit varchar,
                Rate numeric, SuppliedQty numeric, BilledQty numeric)
-LANGUAGE sql STABLE AS $$
+LANGUAGE plpgsql STABLE AS $$
+BEGIN
+    RETURN QUERY EXECUTE $q$
     SELECT x.SalesPerson, x.FD, x.Name, x.Docket_Date, x.OrderDesc, x.ProdDesc,
            x.OrderedQty, x.Unit, x.Rate, x.SuppliedQty, x.BilledQty
-    FROM (SELECT coalesce(nullif(trim(m.SalesPerson), ''), 'Unassigned')::varchar AS SalesPerson,
-                 d.FD::varchar AS FD,
-                 coalesce(a.Name, m.Party_Code)::varchar AS Name,
-                 m.Date AS Docket_Date,
-                 m.OrderDesc::varchar AS OrderDesc,
-                 d.ProdDesc::varchar AS ProdDesc,
-                 coalesce(d.Qty, 0) AS OrderedQty,
-                 d.unit::varchar AS Unit,
-                 coalesce(d.Rate, 0) AS Rate,
-                 coalesce((SELECT sum(c.Qty) FROM dbo.DeleiveryChalan c WHERE c.sno = d.sno), 0)
+    FROM (SELECT coalesce(nullif(trim(DocketMaster.SalesPerson), ''), 'Unassigned')::varchar AS SalesPerson,
+                 Docket.FD::varchar AS FD,
+                 coalesce(AccountMaster.Name, DocketMaster.Party_Code)::varchar AS Name,
+                 DocketMaster.Date AS Docket_Date,
+                 DocketMaster.OrderDesc::varchar AS OrderDesc,
+                 Docket.ProdDesc::varchar AS ProdDesc,
+                 coalesce(Docket.Qty, 0) AS OrderedQty,
+                 Docket.unit::varchar AS Unit,
+                 coalesce(Docket.Rate, 0) AS Rate,
+                 coalesce((SELECT sum(c.Qty) FROM dbo.DeleiveryChalan c WHERE c.sno = Docket.sno), 0)
                      AS SuppliedQty,
-                 coalesce((SELECT sum(s.quantity) FROM dbo.Sales s WHERE s.sno = d.sno), 0)
+                 coalesce((SELECT sum(s.quantity) FROM dbo.Sales s WHERE s.sno = Docket.sno), 0)
                      AS BilledQty,
-                 d.sno
-          FROM dbo.Docket d
-          JOIN dbo.DocketMaster m ON m.FD = d.FD
-          LEFT JOIN dbo.AccountMaster a ON a.codeNo = m.Party_Code
-          WHERE d.FD ILIKE p_prefix || '%'
-            AND m.Date >= p_from
-            AND m.Date < p_to + interval '1 day') x
+                 Docket.sno
+          FROM dbo.Docket
+          JOIN dbo.DocketMaster ON DocketMaster.FD = Docket.FD
+          LEFT JOIN dbo.AccountMaster ON AccountMaster.codeNo = DocketMaster.Party_Code
+          LEFT JOIN dbo.CompanyFirstDetail ON AccountMaster.codeNo = CompanyFirstDetail.code
+          WHERE Docket.FD ILIKE $3 || '%'
+            AND DocketMaster.Date >= $1
+            AND DocketMaster.Date < $2 + interval '1 day' $q$
+        || regexp_replace(coalesce(p_filter, ''), '\mlike\M', 'ILIKE', 'i') || $q$) x
     WHERE x.SuppliedQty > x.BilledQty
-    ORDER BY x.SalesPerson, x.Name, x.FD, x.sno
+    ORDER BY x.SalesPerson, x.Name, x.FD, x.sno $q$
+    USING p_from, p_to, p_prefix;
+END
 $$;

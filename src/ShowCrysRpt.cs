@@ -386,6 +386,7 @@ namespace NorreLix
 		
 		public void Fillcontrols()
 		{
+			System.Data.OleDb.OleDbDataReader rs=null;
 			try
 			{
 				// Fills the combo with distinct invoice numbers. GetString needs vnum to be a
@@ -394,7 +395,7 @@ namespace NorreLix
 				CBBillNumbers.Items.Clear();
 				string str="Select DISTINCT vnum from Sales order by vnum";
 				System.Data.OleDb.OleDbCommand com=new System.Data.OleDb.OleDbCommand(str,FrontClass.dbConnection);
-				System.Data.OleDb.OleDbDataReader rs=com.ExecuteReader();
+				rs=com.ExecuteReader();
 				while(rs.Read())
 				{	
 					CBBillNumbers.Items.Add(rs.GetString(0).ToString());
@@ -404,6 +405,9 @@ namespace NorreLix
 			}
 			catch(Exception ex)
 			{
+				// Closing the reader frees the shared connection for its next command.
+				if(rs!=null)
+					rs.Close();
 				MessageBox.Show(ex.Message);
 			}
 		}

@@ -386,7 +386,7 @@ And (Docket.FD not in (Select fd from docketStatus where BillingStatus='Closed')
 
         private string GetBillPendingSQL(string filter)
         {
-            return "exec[dbo].[GetBillPending] '" + dateTimePicker1.Value.ToString("dd/MMM/yyyy") + "','" + dateTimePicker2.Value.ToString("dd/MMM/yyyy") + "','" + EscapeSql(OptionComboTxt.Text) + "'";
+            return "exec[dbo].[GetBillPending] '" + dateTimePicker1.Value.ToString("dd/MMM/yyyy") + "','" + dateTimePicker2.Value.ToString("dd/MMM/yyyy") + "','" + EscapeSql(OptionComboTxt.Text) + "','" + EscapeSql(filter) + "'";
         }
         private string getFilterText()
         {
@@ -541,7 +541,7 @@ And (Docket.FD not in (Select fd from docketStatus where BillingStatus='Closed')
                             worksheet.Column(3).Width = 16;
                             worksheet.Column(4).Width = 25;
 
-                            worksheet.Cells["A" + r++.ToString()].Style.Font.Bold = true;
+                            worksheet.Cells["A" + (++r).ToString()].Style.Font.Bold = true;
                             worksheet.Cells["A" + r++.ToString()].Value = dr["Name"].ToString();
                             worksheet.Cells["C" + r.ToString() + ":D" + r.ToString()].Merge = true;
                             worksheet.Cells["C" + r.ToString() + ":D" + r.ToString()].Style.HorizontalAlignment = OfficeOpenXml.Style.ExcelHorizontalAlignment.Center;

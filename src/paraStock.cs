@@ -107,6 +107,7 @@ namespace NorreLix
 		/// </summary>
 		private void paraStock_Load(object sender, System.EventArgs e)
 		{
+			OleDbDataReader myReader = null;
 			try
 			{
 				// ISNULL turns a missing size or weight into "-", so GetString never meets DBNull
@@ -115,7 +116,7 @@ namespace NorreLix
 				string ItemName="";
 				OleDbCommand myCommand = new OleDbCommand(SelStrstockfill, FrontClass.dbConnection);
 				// This runs on the shared FrontClass.dbConnection, which must already be open.
-				OleDbDataReader myReader = myCommand.ExecuteReader();
+				myReader = myCommand.ExecuteReader();
 				while(myReader.Read())
 				{									
 					ItemName=myReader.GetString(1).Trim()+ " " + myReader.GetString(2).Trim () + " " + myReader.GetString(3).Trim () + ":" + myReader.GetString(0).Trim(); 
@@ -125,6 +126,9 @@ namespace NorreLix
 			}
 			catch(Exception Ex)
 			{
+				// Closing the reader frees the shared connection for its next command.
+				if (myReader != null)
+					myReader.Close();
 				MessageBox.Show(Ex.Message,"Error");
 			}
 		}
@@ -159,9 +163,9 @@ namespace NorreLix
 								" ORDER BY Inventory.Date";
 
 				OleDbDataAdapter myDataAdapter=new OleDbDataAdapter(strsql,FrontClass.dbConnection);
-				// Takes six characters after the first colon. For example, "Pipe 2in 5kg:123456"
-				// gives "123456". A colon inside the name would shift this slice.
-				myDataAdapter.SelectCommand.Parameters.AddWithValue("?", cmbName.Text.Substring(cmbName.Text.IndexOf(":")+1,6));
+				// Takes six characters after the last colon. For example, "Pipe 2in 5kg:123456"
+				// gives "123456".
+				myDataAdapter.SelectCommand.Parameters.AddWithValue("?", cmbName.Text.Substring(cmbName.Text.LastIndexOf(":")+1,6));
 				myDataAdapter.Fill(StockReportData,"StockLedger");
 				
 				// The viewer opens as an MDI child of the active main window, and the report is

@@ -30,7 +30,7 @@ namespace NorreLix.Tests
 			Db.Exec("insert into DocketMaster(FD, Date, Party_Code) values ('FD-1','2026-12-01','125001'), ('FD-2','2026-12-02','125001')");
 			Db.Exec("insert into Docket(sno, FD, ProdDesc, Qty, Rate, Amount) values (1,'FD-1','Calendar',100,10,1000), (2,'FD-1','Diary',40,5,200), (3,'FD-2','Poster',10,1,10)");
 			Db.Exec("insert into DeleiveryChalan(AdviceNo, sno, Qty) values ('A-1',1,30), ('A-2',1,20)");
-			Db.Exec("insert into Sales(sno, vnum, AMOUNT) values (1,'S-1',300)");
+			Db.Exec("insert into Sales(sno, vnum, AMOUNT) values (1,'S-1',300), (1,'S-2',100)");
 			RPTDocStatus form = Ui.Open<RPTDocStatus>("Docket Status");
 			Ui.Get<ComboBox>(form, "cmbDocketNo").Text = "FD-1";
 			Ui.Click(form, "cmdEnter");
@@ -39,8 +39,8 @@ namespace NorreLix.Tests
 			Dictionary<string, string> calendar = lines.Single(l => l["name"] == "Calendar");
 			Assert.Equal(50m, Num(calendar["qty_issued"]));
 			Assert.Equal(50m, Num(calendar["balance"]));
-			Assert.Equal(300m, Num(calendar["suppliedrs"]));
-			Assert.Equal(700m, Num(calendar["balancers"]));
+			Assert.Equal(400m, Num(calendar["suppliedrs"]));
+			Assert.Equal(600m, Num(calendar["balancers"]));
 			Assert.Equal("Acme Press Mall Road", calendar["party"]);
 			Assert.False(form.Visible);
 		}
@@ -295,6 +295,10 @@ namespace NorreLix.Tests
 			Assert.Equal(new[] { "FD-1", "FD-2" }, lines.Select(r => r["fd"]));
 			Assert.Equal(60m, Num(lines[0]["suppliedqty"]));
 			Assert.Equal(20m, Num(lines[0]["billedqty"]));
+			Ui.Get<ComboBox>(form, "cmbFilter").SelectedIndex = 1;
+			Ui.Get<TextBox>(form, "txtFilter").Text = "bolt";
+			Ui.Click(form, "CmdShow");
+			Assert.Equal(new[] { "FD-2" }, Rows(Ui.Shown(Ui.Get<CrystalReportViewer>(form, "CRViewer")), "DocketRegister").Select(r => r["fd"]));
 		}
 
 		// J34
