@@ -380,7 +380,7 @@ namespace NorreLix
 		{
 			if (e.Button == System.Windows.Forms.MouseButtons.Right )
 			{
-				RightMenu.Show(this,new System.Drawing.Point(int.Parse(e.X.ToString())/15,int.Parse(e.Y.ToString())/15));
+				RightMenu.Show(DGrid,e.Location);
 			}
 	
 		}

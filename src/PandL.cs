@@ -125,7 +125,7 @@ namespace NorreLix
 
 		/// <summary>
 		/// Wired to the Detailed button. The padded code is cut to 6 characters, so "1234" becomes
-		/// "123400". Distinct removes rows that become duplicates after the cut.
+		/// "123400". Rows that share a code after the cut are each shown.
 		/// </summary>
 		private void button1_Click_1(object sender, EventArgs e)
 		{
@@ -135,7 +135,7 @@ namespace NorreLix
 	
 			try
 			{
-				string queryBS="SELECT Distinct left(ACC+'000',6) as ACC,AccountMaster.Name as Name,AmountDebit AS DebitAmount,AmountCredit AS CreditAmount " +
+				string queryBS="SELECT left(ACC+'000',6) as ACC,AccountMaster.Name as Name,AmountDebit AS DebitAmount,AmountCredit AS CreditAmount " +
 					"FROM  BalanceSheet inner join Accountmaster on left(ACC+'000',6)=codeNo order by ACC";
 					
 				OleDbDataAdapter objAdapBS=new OleDbDataAdapter(queryBS,FrontClass.dbConnection);

@@ -172,7 +172,7 @@ namespace NorreLix
 					"  GROUP BY acc ORDER BY acc";
 					
 				OleDbCommand StrCommand = new OleDbCommand(SelStrBal, FrontClass.dbConnection);
-				StrCommand.Parameters.AddWithValue("?", cmbName.Text.Substring(cmbName.Text.IndexOf(":")+1,6));
+				StrCommand.Parameters.AddWithValue("?", cmbName.Text.Substring(cmbName.Text.LastIndexOf(":")+1,6));
 				reader=StrCommand.ExecuteReader();
 				
 				// The result of Read is not checked. With no row, GetDouble below throws and the
@@ -198,6 +198,7 @@ namespace NorreLix
 			catch(Exception Ex)
 			{
 				MessageBox.Show (Ex.Message,"ERROR");
+				lblBalance.Text = "";
 				// Closing the reader frees the shared connection for its next command.
 				if (reader != null)
 					reader.Close();

@@ -195,13 +195,13 @@ namespace NorreLix
 
 				//*Crystal
 				CRAllPayabl SelReport = new	CRAllPayabl();
+
+				SelReport.SetDataSource(ds);
+				((CrystalDecisions.CrystalReports.Engine.TextObject)(SelReport.Section1.ReportObjects["txtParty"])).Text=txtCode.Text.Trim() + "     " + ds.Tables["ACC"].Rows[0]["name"].ToString(); 
 				
 				Form1 F1=new Form1();
 				F1.MdiParent=MainForm.ActiveForm;
 				F1.Show();
-
-				SelReport.SetDataSource(ds);
-				((CrystalDecisions.CrystalReports.Engine.TextObject)(SelReport.Section1.ReportObjects["txtParty"])).Text=txtCode.Text.Trim() + "     " + ds.Tables["ACC"].Rows[0]["name"].ToString(); 
 			((CrystalDecisions.CrystalReports.Engine.ReportObject)(((CrystalDecisions.CrystalReports.Engine.TextObject)(SelReport.Section1.ReportObjects["txtParty"])))).ObjectFormat.EnableSuppress = false; 
 				
 				SelReport.Section6.SectionFormat.EnableSuppress = true;

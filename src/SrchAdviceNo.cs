@@ -35,6 +35,7 @@ namespace NorreLix
 			Advice="";
 			// The form is placed at the button's position inside its parent, not in screen
 			// coordinates.
+			this.StartPosition=FormStartPosition.Manual;
 			this.Top  =btn.Parent.Top+btn.Top;
 			this.Left =btn.Parent.Left+btn.Left;
 		}
@@ -149,6 +150,9 @@ namespace NorreLix
 			}
 			catch(Exception er)
 			{
+				// Closing the reader frees the shared connection for its next command.
+				if(OReader!=null)
+					OReader.Close();
 				MessageBox.Show(er.Message);
 			}
 		}

@@ -407,8 +407,9 @@ namespace NorreLix
         private void dgDetails_DataError(object sender, DataGridViewDataErrorEventArgs e)
         {
             // A value the grid cannot convert is replaced with 0 instead of raising the error
-            // dialog.
-            dgDetails[e.ColumnIndex, e.RowIndex].Value = 0;
+            // dialog; an account column keeps its value, as 0 is no account in its list either.
+            if (!(dgDetails.Columns[e.ColumnIndex] is DataGridViewComboBoxColumn))
+                dgDetails[e.ColumnIndex, e.RowIndex].Value = 0;
             e.Cancel = false;
         }
 
@@ -462,7 +463,7 @@ namespace NorreLix
                 }
                 catch (Exception ex)
                 {
-                    Console.WriteLine(ex.Message);
+                    MessageBox.Show(ex.Message);
                 }
             }
         }
@@ -567,7 +568,7 @@ namespace NorreLix
                 }
                 catch (Exception ex)
                 {
-                    Console.WriteLine(ex.Message);
+                    MessageBox.Show(ex.Message);
                 }
             }
         }

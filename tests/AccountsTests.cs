@@ -85,6 +85,12 @@ namespace NorreLix.Tests
 			Ui.Get<TextBox>(merge, "txtAcc_2").Text = "125002";
 			Ui.Get<DateTimePicker>(merge, "dtpFrom").Value = new DateTime(2026, 12, 1);
 			Ui.Get<DateTimePicker>(merge, "dtpTo").Value = new DateTime(2026, 12, 31);
+			// The last statement fails: none of the earlier ones stays.
+			Db.Exec("alter table DocketMaster add constraint merge_fails check (Party_Code <> '125001') not valid");
+			try { Assert.ThrowsAny<Exception>(() => Press(merge, "cmdMerge")); }
+			finally { Db.Exec("alter table DocketMaster drop constraint merge_fails"); }
+			Assert.Equal("3", Db.Scalar("select count(*) from Sales where '125002' in (DEBIT, CREDIT)"));
+			Ui.Get<TextBox>(merge, "txtLog").Text = "";
 			Assert.Empty(Press(merge, "cmdMerge"));
 			string log = string.Join(",", Regex.Matches(Ui.Get<TextBox>(merge, "txtLog").Text, @"Update (\S+) +in (\d+) ?Rows").Cast<Match>().Select(m => m.Groups[1] + "=" + m.Groups[2]));
 			Assert.Equal("Sales:Debit=1,Sales:Credit=1,Purchase:DebitAccount=0,Purchase:CreditAccount=1,Vouchers:DebitAccount=1,Vouchers:CreditAccount=0,"
@@ -137,8 +143,9 @@ namespace NorreLix.Tests
 		[Fact]
 		public void ProfitAndLossListsGroupsWhenSummarizedAndAccountsWhenDetailed()
 		{
-			Db.Exec("insert into AccountMaster(codeNo, Name) values ('125000','Debtors'), ('125001','Acme Press'), ('410000','Sales'), ('410001','Sales Account')");
+			Db.Exec("insert into AccountMaster(codeNo, Name) values ('125000','Debtors'), ('125001','Acme Press'), ('410000','Sales'), ('410001','Sales Account'), ('520000','Wages')");
 			Db.Exec("insert into Sales(vnum, date, DEBIT, CREDIT, AMOUNT) values ('S-1','2026-12-13','125001','410001',117)");
+			Db.Exec("insert into JVouchers(VNo, Date, AccountCode, DebitAmount, CreditAmount) values (1,'2026-12-13','520000',40,0)");
 			PandL summarized = Ui.Open<PandL>("Profit and Loss (Summarized / Detailed)");
 			Ui.Get<TextBox>(summarized, "txtTitle").Text = "Profit and Loss Account for December 2026";
 			Assert.Empty(Press(summarized, "cmdShow"));
@@ -152,6 +159,8 @@ namespace NorreLix.Tests
 			shown = Ui.LastReport();
 			Assert.Contains("125000 | Debtors | 117 | 0", shown);
 			Assert.Contains("125001 | Acme Press | 117 | 0", shown);
+			// Group 520's row and its one account's row share the code and the amounts: both stay.
+			Assert.Equal(2, Regex.Matches(shown, @"520000 \| Wages \| 40 \| 0").Count);
 			Assert.Contains("410001 | Sales Account | 0 | 117", shown);
 		}
 
@@ -238,6 +247,12 @@ namespace NorreLix.Tests
 			debit["AccountCode"] = "510001";
 			debit["DebitAmount"] = 500;
 			lines.Rows.Add(debit);
+			// A narration longer than the column: either button says that the save failed.
+			debit["Details"] = new string('x', 300);
+			Assert.Single(Press(jv, "cmdAddAnother"));
+			Assert.Single(Press(jv, "cmdSave"));
+			Assert.False(jv.IsDisposed);
+			debit["Details"] = "Paper";
 			Assert.Equal(new[] { "Transaction committed successfully" }, Press(jv, "cmdSave"));
 			Assert.True(jv.IsDisposed);
 			Assert.Equal("230001 0 500,510001 500 0",

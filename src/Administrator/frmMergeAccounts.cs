@@ -72,20 +72,31 @@ namespace NorreLix.Administrator
         {
             // Debit and credit are separate statements, so an entry with ACC2 on both sides gets
             // both replaced.
-            txtLog.Text += "Update Sales:Debit in " + Connection.executeNonQuery("update sales set debit='" + Escape(txtAcc_1.Text) + "' where debit='" + Escape(txtAcc_2.Text) + "' and date>='"+dtpFrom.Value.ToString("yyyy-MM-dd")+"' and date<='"+dtpTo.Value.ToString("yyyy-MM-dd")+"'") + "Rows.\r\n";            
-            txtLog.Text += "Update Sales:Credit in " + Connection.executeNonQuery("update sales set Credit ='" + Escape(txtAcc_1.Text) + "' where Credit ='" + Escape(txtAcc_2.Text) + "' and date>='"+dtpFrom.Value.ToString("yyyy-MM-dd")+"' and date<='"+dtpTo.Value.ToString("yyyy-MM-dd")+"'") + "Rows.\r\n";            
-            txtLog.Text += "Update Purchase:DebitAccount in " + Connection.executeNonQuery("update purchase set debitAccount='" + Escape(txtAcc_1.Text) + "' where debitAccount='" + Escape(txtAcc_2.Text) + "' and date>='"+dtpFrom.Value.ToString("yyyy-MM-dd")+"' and date<='"+dtpTo.Value.ToString("yyyy-MM-dd")+"'") + "Rows.\r\n";
-            txtLog.Text += "Update Purchase:CreditAccount  in " + Connection.executeNonQuery("update purchase set CreditAccount ='" + Escape(txtAcc_1.Text) + "' where CreditAccount ='" + Escape(txtAcc_2.Text) + "' and date>='"+dtpFrom.Value.ToString("yyyy-MM-dd")+"' and date<='"+dtpTo.Value.ToString("yyyy-MM-dd")+"'") + "Rows.\r\n";
-            // Vouchers are dated by dateofrecp rather than date.
-            txtLog.Text += "Update Vouchers:DebitAccount  in " + Connection.executeNonQuery("update vouchers set debitAccount='" + Escape(txtAcc_1.Text) + "' where debitAccount='" + Escape(txtAcc_2.Text) + "' and dateofrecp>='"+dtpFrom.Value.ToString("yyyy-MM-dd")+"' and dateofrecp<='"+dtpTo.Value.ToString("yyyy-MM-dd")+"'") + "Rows.\r\n";
-            txtLog.Text += "Update Vouchers:CreditAccount in " + Connection.executeNonQuery("update vouchers set CreditAccount ='" + Escape(txtAcc_1.Text) + "' where CreditAccount ='" + Escape(txtAcc_2.Text) + "' and dateofrecp>='"+dtpFrom.Value.ToString("yyyy-MM-dd")+"' and dateofrecp<='"+dtpTo.Value.ToString("yyyy-MM-dd")+"'") + "Rows.\r\n";
-            txtLog.Text += "Update JVouchers:AccountCode in " + Connection.executeNonQuery("update Jvouchers set AccountCode='" + Escape(txtAcc_1.Text) + "' where AccountCode='" + Escape(txtAcc_2.Text) + "' and date>='"+dtpFrom.Value.ToString("yyyy-MM-dd")+"' and date<='"+dtpTo.Value.ToString("yyyy-MM-dd")+"'") + "Rows.\r\n";
-            txtLog.Text += "Update closingJvs:AccountCode in " + Connection.executeNonQuery("update closingJvs set AccountCode='" + Escape(txtAcc_1.Text) + "' where AccountCode='" + Escape(txtAcc_2.Text) + "' and date>='"+dtpFrom.Value.ToString("yyyy-MM-dd")+"' and date<='"+dtpTo.Value.ToString("yyyy-MM-dd")+"'") + "Rows.\r\n";
-            // Deductions carry no date of their own; they follow the date of the voucher whose
-            // vcount they reference.
-            txtLog.Text += "Update deductions:Acc in " + Connection.executeNonQuery("update deductions set Acc='" + Escape(txtAcc_1.Text) + "' where Acc='" + Escape(txtAcc_2.Text) + "' and voucherID in (select vcount from Vouchers where  dateofrecp>='"+dtpFrom.Value.ToString("yyyy-MM-dd")+"' and dateofrecp<='"+dtpTo.Value.ToString("yyyy-MM-dd")+"') ") + "Rows.\r\n";
-            txtLog.Text += "Update Docket:ProdCode in " + Connection.executeNonQuery("update Docket set ProdCode ='" + Escape(txtAcc_1.Text) + "' where ProdCode='" + Escape(txtAcc_2.Text) + "' and  FD in (select fd from docketMaster where  Date>='"+dtpFrom.Value.ToString("yyyy-MM-dd")+"' and date<='"+dtpTo.Value.ToString("yyyy-MM-dd")+"')") + "Rows.\r\n";
-            txtLog.Text += "Update DocketMaster:Party_Code in " + Connection.executeNonQuery("update DocketMaster set Party_Code ='" + Escape(txtAcc_1.Text) + "' where Party_Code='" + Escape(txtAcc_2.Text) + "' and date>='"+dtpFrom.Value.ToString("yyyy-MM-dd")+"' and date<='"+dtpTo.Value.ToString("yyyy-MM-dd")+"'") + "Rows.\r\n";
+            // The statements run in one transaction: if one fails, none of them stays.
+            Connection.executeNonQuery("begin transaction");
+            try
+            {
+                txtLog.Text += "Update Sales:Debit in " + Connection.executeNonQuery("update sales set debit='" + Escape(txtAcc_1.Text) + "' where debit='" + Escape(txtAcc_2.Text) + "' and date>='"+dtpFrom.Value.ToString("yyyy-MM-dd")+"' and date<='"+dtpTo.Value.ToString("yyyy-MM-dd")+"'") + "Rows.\r\n";            
+                txtLog.Text += "Update Sales:Credit in " + Connection.executeNonQuery("update sales set Credit ='" + Escape(txtAcc_1.Text) + "' where Credit ='" + Escape(txtAcc_2.Text) + "' and date>='"+dtpFrom.Value.ToString("yyyy-MM-dd")+"' and date<='"+dtpTo.Value.ToString("yyyy-MM-dd")+"'") + "Rows.\r\n";            
+                txtLog.Text += "Update Purchase:DebitAccount in " + Connection.executeNonQuery("update purchase set debitAccount='" + Escape(txtAcc_1.Text) + "' where debitAccount='" + Escape(txtAcc_2.Text) + "' and date>='"+dtpFrom.Value.ToString("yyyy-MM-dd")+"' and date<='"+dtpTo.Value.ToString("yyyy-MM-dd")+"'") + "Rows.\r\n";
+                txtLog.Text += "Update Purchase:CreditAccount  in " + Connection.executeNonQuery("update purchase set CreditAccount ='" + Escape(txtAcc_1.Text) + "' where CreditAccount ='" + Escape(txtAcc_2.Text) + "' and date>='"+dtpFrom.Value.ToString("yyyy-MM-dd")+"' and date<='"+dtpTo.Value.ToString("yyyy-MM-dd")+"'") + "Rows.\r\n";
+                // Vouchers are dated by dateofrecp rather than date.
+                txtLog.Text += "Update Vouchers:DebitAccount  in " + Connection.executeNonQuery("update vouchers set debitAccount='" + Escape(txtAcc_1.Text) + "' where debitAccount='" + Escape(txtAcc_2.Text) + "' and dateofrecp>='"+dtpFrom.Value.ToString("yyyy-MM-dd")+"' and dateofrecp<='"+dtpTo.Value.ToString("yyyy-MM-dd")+"'") + "Rows.\r\n";
+                txtLog.Text += "Update Vouchers:CreditAccount in " + Connection.executeNonQuery("update vouchers set CreditAccount ='" + Escape(txtAcc_1.Text) + "' where CreditAccount ='" + Escape(txtAcc_2.Text) + "' and dateofrecp>='"+dtpFrom.Value.ToString("yyyy-MM-dd")+"' and dateofrecp<='"+dtpTo.Value.ToString("yyyy-MM-dd")+"'") + "Rows.\r\n";
+                txtLog.Text += "Update JVouchers:AccountCode in " + Connection.executeNonQuery("update Jvouchers set AccountCode='" + Escape(txtAcc_1.Text) + "' where AccountCode='" + Escape(txtAcc_2.Text) + "' and date>='"+dtpFrom.Value.ToString("yyyy-MM-dd")+"' and date<='"+dtpTo.Value.ToString("yyyy-MM-dd")+"'") + "Rows.\r\n";
+                txtLog.Text += "Update closingJvs:AccountCode in " + Connection.executeNonQuery("update closingJvs set AccountCode='" + Escape(txtAcc_1.Text) + "' where AccountCode='" + Escape(txtAcc_2.Text) + "' and date>='"+dtpFrom.Value.ToString("yyyy-MM-dd")+"' and date<='"+dtpTo.Value.ToString("yyyy-MM-dd")+"'") + "Rows.\r\n";
+                // Deductions carry no date of their own; they follow the date of the voucher whose
+                // vcount they reference.
+                txtLog.Text += "Update deductions:Acc in " + Connection.executeNonQuery("update deductions set Acc='" + Escape(txtAcc_1.Text) + "' where Acc='" + Escape(txtAcc_2.Text) + "' and voucherID in (select vcount from Vouchers where  dateofrecp>='"+dtpFrom.Value.ToString("yyyy-MM-dd")+"' and dateofrecp<='"+dtpTo.Value.ToString("yyyy-MM-dd")+"') ") + "Rows.\r\n";
+                txtLog.Text += "Update Docket:ProdCode in " + Connection.executeNonQuery("update Docket set ProdCode ='" + Escape(txtAcc_1.Text) + "' where ProdCode='" + Escape(txtAcc_2.Text) + "' and  FD in (select fd from docketMaster where  Date>='"+dtpFrom.Value.ToString("yyyy-MM-dd")+"' and date<='"+dtpTo.Value.ToString("yyyy-MM-dd")+"')") + "Rows.\r\n";
+                txtLog.Text += "Update DocketMaster:Party_Code in " + Connection.executeNonQuery("update DocketMaster set Party_Code ='" + Escape(txtAcc_1.Text) + "' where Party_Code='" + Escape(txtAcc_2.Text) + "' and date>='"+dtpFrom.Value.ToString("yyyy-MM-dd")+"' and date<='"+dtpTo.Value.ToString("yyyy-MM-dd")+"'") + "Rows.\r\n";
+                Connection.executeNonQuery("commit transaction");
+            }
+            catch
+            {
+                Connection.executeNonQuery("rollback transaction");
+                throw;
+            }
         }
     }
 }
