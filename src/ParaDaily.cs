@@ -102,8 +102,8 @@ namespace NorreLix
 		}
 		#endregion
 		/// <summary>
-		/// No try/catch here. A failing query throws out of the click after the viewer form is
-		/// already open, leaving it without a report.
+		/// No try/catch here. A failing query throws out of the click before the viewer form
+		/// opens.
 		/// </summary>
 		private void cmdShow_Click(object sender, System.EventArgs e)
 		{
@@ -111,10 +111,6 @@ namespace NorreLix
 			// five queries below.
 			string strDate=FrontClass.getDate(ctrlDate.Value);
 			Daily objCrystalReport=new Daily();
-			Form1 frmrep= new Form1();
-            // Attaches the viewer to whichever form is active at this moment.
-            frmrep.MdiParent = Form.ActiveForm;
-			frmrep.Show();
 
 			/////////////////////////////////////////////////////////Delivery Chalan//////////////////////////////////////////////////////////
 			DataSet objDataSet2s=new DataSet();
@@ -181,6 +177,10 @@ namespace NorreLix
 			/////////////////////////////////////////////////////////Date////////////////////////////////////////////////////////
 			((TextObject)objCrystalReport.Section1.ReportObjects["txtDateSec1"]).Text=ctrlDate.Value.Day .ToString() +"/" + ctrlDate.Value.Month.ToString() +"/" + ctrlDate.Value.Year.ToString();
 			
+			Form1 frmrep= new Form1();
+            // Attaches the viewer to whichever form is active at this moment.
+            frmrep.MdiParent = Form.ActiveForm;
+			frmrep.Show();
 			frmrep.CRViewer1.ReportSource=objCrystalReport;		
 			frmrep.CRViewer1.Show();
 

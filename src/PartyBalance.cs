@@ -129,12 +129,13 @@ namespace NorreLix
 		/// </summary>
 		private void PartyBalance_Load(object sender, System.EventArgs e)
 		{
+			OleDbDataReader myReader = null;
 			try
 			{
 				string SelStrName="SELECT codeNo, name FROM Accountmaster WHERE (LEFT(codeNo, 3) = '125' OR (LEFT(codeNo, 3) = '126') OR LEFT(codeNo, 3) = '230') ORDER BY name";
 				string NameField="";
 				OleDbCommand myCommand = new OleDbCommand(SelStrName, FrontClass.dbConnection);
-				OleDbDataReader myReader = myCommand.ExecuteReader();
+				myReader = myCommand.ExecuteReader();
 				while(myReader.Read())
 				{									
 					// Rows with no name are skipped, so they cannot be picked.
@@ -148,8 +149,8 @@ namespace NorreLix
 			}
 			catch(Exception Ex)
 			{
-				if (reader != null)
-					reader.Close();
+				if (myReader != null)
+					myReader.Close();
 				MessageBox.Show(Ex.Message,"Error");
 			}
 		}

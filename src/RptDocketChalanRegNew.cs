@@ -221,6 +221,7 @@ namespace NorreLix
 
         private void RptDocketChalanRegNew_Load(object sender, EventArgs e)
         {
+            OleDbDataReader dr = null;
             try
             {
                 // Adding and then clearing an item leaves the list empty before it is filled from
@@ -235,7 +236,7 @@ namespace NorreLix
                 OleDbCommand cmd = new OleDbCommand(selectStr, FrontClass.dbConnection);
 
 
-                OleDbDataReader dr = cmd.ExecuteReader();
+                dr = cmd.ExecuteReader();
 
                 // Always call Read before accessing data.
                 while (dr.Read())
@@ -253,6 +254,9 @@ namespace NorreLix
 
             catch (Exception ex)
             {
+                // Closing the reader frees the shared connection for its next command.
+                if (dr != null)
+                    dr.Close();
                 MessageBox.Show(ex.Message);
             }
         }

@@ -313,8 +313,8 @@ namespace NorreLix
 						str2="Select top 1 [percent] as DocketNo, docketNo as DateString,0 as Amount,  [percent] as [VRNos] from advance";
 						bool byInvoice=false;
 						// Reading Rows[0] throws when the invoice has no rows. The inner catch
-						// only writes that to the console, and the report below still opens with
-						// whatever ds1 holds.
+						// shows that error, and the report below still opens with whatever ds1
+						// holds.
 						if(ds.Tables[0].Rows[0]["Adv"].ToString()=="Y")
 						{
 							// Advance rows are totalled per DocketNo, for the dockets (fd) that
@@ -330,7 +330,7 @@ namespace NorreLix
 						da2.Fill(ds1,"Advance");
 					}
 					catch(Exception ex)
-					{Console.WriteLine(ex.ToString());}
+					{MessageBox.Show(ex.Message);}
 					if(newFormat==true)
 					{
 						RPTSalesInvoiceNew crpt2 = new RPTSalesInvoiceNew();

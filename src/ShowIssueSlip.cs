@@ -136,6 +136,7 @@ namespace NorreLix
        
         public void Fillcontrols()
         {
+            OleDbDataReader OReader=null;
             try
             {
                 // The dummy item is added and cleared at once, so the list always starts empty
@@ -146,7 +147,7 @@ namespace NorreLix
                 // rows.
                 string SqlStr="select IssueSlipNumber from IssueSlipMaster group by IssueSlipNumber";
                 OleDbCommand ComObj= new OleDbCommand(SqlStr,FrontClass.dbConnection);
-                OleDbDataReader OReader= ComObj.ExecuteReader();
+                OReader= ComObj.ExecuteReader();
                 while(OReader.Read())
                 {
                     // GetString fails on a null slip number, and the catch below then shows the
@@ -158,6 +159,9 @@ namespace NorreLix
             }
             catch(Exception er)
             {
+                // Closing the reader frees the shared connection for its next command.
+                if(OReader!=null)
+                    OReader.Close();
                 MessageBox.Show(er.Message);
             }
         }

@@ -214,7 +214,7 @@ namespace NorreLix.Tests
 			ShowCrysRpt bill = Bill("S-9");
 			Assert.Equal(new[] { "Invalid invoice Number" }, Ui.Answer(() => Ui.Click(bill, "cmdEdit")));
 			Assert.Empty(Ui.Main.MdiChildren.OfType<InvoiceEdit>());
-			Assert.Equal(new[] { "Do you want to show the new format?" }, Ui.Answer(() => Ui.Click(bill, "button2"), DialogResult.Yes));
+			Assert.Equal(new[] { "Do you want to show the new format?", "There is no row at position 0." }, Ui.Answer(() => Ui.Click(bill, "button2"), DialogResult.Yes));
 			Assert.Contains("Table SalesInvoice (0 rows)", Shown(bill));
 			bill.CBBillNumbers.Text = "S-1";
 			Ui.Answer(() => Ui.Click(bill, "cmdDelete"), DialogResult.No, Password("admin"));
