@@ -220,8 +220,10 @@ namespace NorreLix
 			((CrystalDecisions.CrystalReports.Engine.TextObject)(Daily1.Section1.ReportObjects["txtDateSec1"])).Text=ctrlDate.Value.Day.ToString()+"/"+ctrlDate.Value.Month.ToString()+"/"+ctrlDate.Value.Year.ToString();
 
 			// This is assigned last, so the viewer loads the report once all five subreports have
-			// their data and the heading date is set.
+			// their data and the heading date is set. The report it showed before is then disposed.
+			ReportDocument shownBefore = CRViewer.ReportSource as ReportDocument;
 			CRViewer.ReportSource = Daily1;
+			if (shownBefore != null) shownBefore.Dispose();
 			CRViewer.Show();
 
 		}

@@ -165,6 +165,8 @@ namespace NorreLix
 			// day, and the upper bound is compared with <=.
 			string fromDate = FrontClass.getDate((this.CtrlDTFrom.Value));
 			string toDate = FrontClass.getDate(this.CtrlDTTo.Value);
+			// The report shown before is disposed once a case has put a new one in its place.
+			ReportDocument shownBefore = this.CRViewer.ReportSource as ReportDocument;
 		
 			switch (type)
 			{
@@ -451,6 +453,8 @@ namespace NorreLix
 					break;
 				}
 			}
+			if (shownBefore != null && shownBefore != this.CRViewer.ReportSource)
+				shownBefore.Dispose();
 
 		}
 	}

@@ -215,7 +215,9 @@ namespace NorreLix
 			// The DataSet table name "ChalanRegister" has to match the table the report was
 			// designed against.
 			rw.SetDataSource(ds);
+			ReportDocument shownBefore = CRViewer.ReportSource as ReportDocument;
 			CRViewer.ReportSource=rw;
+			if (shownBefore != null) shownBefore.Dispose();
 
 		}
 

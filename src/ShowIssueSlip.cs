@@ -205,7 +205,9 @@ namespace NorreLix
                 // even when the master row fills.
                 SubRpt=Rpt.OpenSubreport("IssueSlipDetails");
                 SubRpt.SetDataSource(Ds.Tables["ISDetailed"]);
+                ReportDocument shownBefore = this.CRViewer.ReportSource as ReportDocument;
                 this.CRViewer.ReportSource= Rpt;
+                if (shownBefore != null) shownBefore.Dispose();
                 this.CRViewer.Show();
                 // Printing sets 100% zoom first, so the print goes out from that view.
                 if(Print==true)
