@@ -172,9 +172,6 @@ namespace NorreLix
 			{
 				case "ReqRegister":
 				{
-					// Only some cases catch exceptions. In IssueRegister, DelChalan,
-					// IncomeTaxPurchase and Sale, a query or report failure propagates out of the
-					// click handler.
 					try
 					{
 						System.Data.DataSet dsT = new System.Data.DataSet();
@@ -216,60 +213,74 @@ namespace NorreLix
 					
 				case "IssueRegister":
 				{
-					System.Data.DataSet dsT = new System.Data.DataSet();
-					string strSQL= "SELECT IssueSlipMaster.IssueSlipNumber, IssueSlipMaster.RqNo, " +
-						" IssueSlipMaster.Date, IssueSlip.ItemCode, " +
-						" Stock.name, IssueSlip.Quantity" +
-						" FROM IssueSlipMaster INNER JOIN IssueSlip ON " +
-						" IssueSlipMaster.IssueSlipNumber = IssueSlip.IssueSlipNumber " +
-						" INNER JOIN Stock ON IssueSlip.ItemCode = Stock.StockACC " +
-						" where IssueSlipMaster.Date >= ?" + 
-						" and IssueSlipMaster.Date <= ?" + 
-						" order by IssueSlipMaster.Date,IssueSlipMaster.IssueSlipNumber ";
+					try
+					{
+						System.Data.DataSet dsT = new System.Data.DataSet();
+						string strSQL= "SELECT IssueSlipMaster.IssueSlipNumber, IssueSlipMaster.RqNo, " +
+							" IssueSlipMaster.Date, IssueSlip.ItemCode, " +
+							" Stock.name, IssueSlip.Quantity" +
+							" FROM IssueSlipMaster INNER JOIN IssueSlip ON " +
+							" IssueSlipMaster.IssueSlipNumber = IssueSlip.IssueSlipNumber " +
+							" INNER JOIN Stock ON IssueSlip.ItemCode = Stock.StockACC " +
+							" where IssueSlipMaster.Date >= ?" + 
+							" and IssueSlipMaster.Date <= ?" + 
+							" order by IssueSlipMaster.Date,IssueSlipMaster.IssueSlipNumber ";
 						
-					System.Data.OleDb.OleDbDataAdapter da = new System.Data.OleDb.OleDbDataAdapter(strSQL,FrontClass.dbConnection);
-					da.SelectCommand.Parameters.AddWithValue("?", fromDate);
-					da.SelectCommand.Parameters.AddWithValue("?", toDate);
-					da.Fill(dsT,"IssueRegister");
+						System.Data.OleDb.OleDbDataAdapter da = new System.Data.OleDb.OleDbDataAdapter(strSQL,FrontClass.dbConnection);
+						da.SelectCommand.Parameters.AddWithValue("?", fromDate);
+						da.SelectCommand.Parameters.AddWithValue("?", toDate);
+						da.Fill(dsT,"IssueRegister");
 
-					IssueRegister rptissue = new IssueRegister();
-					TextObject txtfd = (TextObject) rptissue.Section1.ReportObjects["from"];
-					txtfd.Text = this.CtrlDTFrom.Value.ToShortDateString();
-					TextObject txttd = (TextObject) rptissue.Section1.ReportObjects["to"];
-					txttd.Text = this.CtrlDTTo.Value.ToShortDateString();
-					rptissue.SetDataSource(dsT);
-					this.CRViewer.ReportSource= rptissue;
+						IssueRegister rptissue = new IssueRegister();
+						TextObject txtfd = (TextObject) rptissue.Section1.ReportObjects["from"];
+						txtfd.Text = this.CtrlDTFrom.Value.ToShortDateString();
+						TextObject txttd = (TextObject) rptissue.Section1.ReportObjects["to"];
+						txttd.Text = this.CtrlDTTo.Value.ToShortDateString();
+						rptissue.SetDataSource(dsT);
+						this.CRViewer.ReportSource= rptissue;
+					}
+					catch(Exception ex)
+					{
+						MessageBox.Show(ex.Message,"Error");
+					}
 					break;
 				}
 				case "DelChalan":
 				{
-					System.Data.DataSet dsT = new System.Data.DataSet();
-					string strSQL=" SELECT DeleiveryChalanMaster.AdviceNo, DeleiveryChalanMaster.FD, " +
-						" DeleiveryChalanMaster.Date, " +
-						" DeleiveryChalanMaster.address, Docket.ProdCode, " +
-						" AccountMaster.Name, DeleiveryChalan.descrip, DeleiveryChalan.Qty " +
-						" FROM DeleiveryChalanMaster INNER JOIN DeleiveryChalan ON " +
-						" DeleiveryChalanMaster.AdviceNo = DeleiveryChalan.AdviceNo " +
-						" INNER JOIN Docket ON DeleiveryChalan.sno = Docket.sno INNER JOIN AccountMaster ON " +
-						" Docket.ProdCode = AccountMaster.codeNo  where DeleiveryChalanMaster.Date >= ?" + 
-						" and DeleiveryChalanMaster.Date <= ?" + 
-						" order by DeleiveryChalanMaster.Date,DeleiveryChalanMaster.AdviceNo ";
+					try
+					{
+						System.Data.DataSet dsT = new System.Data.DataSet();
+						string strSQL=" SELECT DeleiveryChalanMaster.AdviceNo, DeleiveryChalanMaster.FD, " +
+							" DeleiveryChalanMaster.Date, " +
+							" DeleiveryChalanMaster.address, Docket.ProdCode, " +
+							" AccountMaster.Name, DeleiveryChalan.descrip, DeleiveryChalan.Qty " +
+							" FROM DeleiveryChalanMaster INNER JOIN DeleiveryChalan ON " +
+							" DeleiveryChalanMaster.AdviceNo = DeleiveryChalan.AdviceNo " +
+							" INNER JOIN Docket ON DeleiveryChalan.sno = Docket.sno INNER JOIN AccountMaster ON " +
+							" Docket.ProdCode = AccountMaster.codeNo  where DeleiveryChalanMaster.Date >= ?" + 
+							" and DeleiveryChalanMaster.Date <= ?" + 
+							" order by DeleiveryChalanMaster.Date,DeleiveryChalanMaster.AdviceNo ";
 
-					System.Data.OleDb.OleDbDataAdapter da = new System.Data.OleDb.OleDbDataAdapter(strSQL,FrontClass.dbConnection);
-					da.SelectCommand.Parameters.AddWithValue("?", fromDate);
-					da.SelectCommand.Parameters.AddWithValue("?", toDate);
-					// The table is named "ChalanRegister" while the case is "DelChalan". The
-					// report binds by table name, so this name must match RptChalanRegister's
-					// design.
-					da.Fill(dsT,"ChalanRegister");
+						System.Data.OleDb.OleDbDataAdapter da = new System.Data.OleDb.OleDbDataAdapter(strSQL,FrontClass.dbConnection);
+						da.SelectCommand.Parameters.AddWithValue("?", fromDate);
+						da.SelectCommand.Parameters.AddWithValue("?", toDate);
+						// The table is named "ChalanRegister" while the case is "DelChalan". The
+						// report binds by table name, so this name must match RptChalanRegister's
+						// design.
+						da.Fill(dsT,"ChalanRegister");
 
-					RptChalanRegister rptissue = new RptChalanRegister();
-					TextObject txtfd = (TextObject) rptissue.Section1.ReportObjects["from"];
-					txtfd.Text = this.CtrlDTFrom.Value.ToShortDateString();
-					TextObject txttd = (TextObject) rptissue.Section1.ReportObjects["to"];
-					txttd.Text = this.CtrlDTTo.Value.ToShortDateString();
-					rptissue.SetDataSource(dsT);
-					this.CRViewer.ReportSource= rptissue;
+						RptChalanRegister rptissue = new RptChalanRegister();
+						TextObject txtfd = (TextObject) rptissue.Section1.ReportObjects["from"];
+						txtfd.Text = this.CtrlDTFrom.Value.ToShortDateString();
+						TextObject txttd = (TextObject) rptissue.Section1.ReportObjects["to"];
+						txttd.Text = this.CtrlDTTo.Value.ToShortDateString();
+						rptissue.SetDataSource(dsT);
+						this.CRViewer.ReportSource= rptissue;
+					}
+					catch(Exception ex)
+					{
+						MessageBox.Show(ex.Message,"Error");
+					}
 					break;
 				}
                 case "statofSales":
@@ -305,12 +316,6 @@ namespace NorreLix
                         {
                             MessageBox.Show(E3.Message);
                         }
-                        // Form1 is opened as an MDI child of whichever form is active. This
-                        // happens before the report is built, and this viewer, not Form1, receives
-                        // the report source.
-                        Form1 frm = new Form1();
-                        frm.MdiParent = Form.ActiveForm;
-                        frm.Show();
                         Stat_of_Sale rptissue = new Stat_of_Sale();
                         TextObject txtfd = (TextObject)rptissue.Section1.ReportObjects["from"];
                         txtfd.Text = this.CtrlDTFrom.Value.ToShortDateString();
@@ -324,56 +329,67 @@ namespace NorreLix
                     }
 				case "IncomeTaxPurchase": //For Input_Tax 
 				{
-					System.Data.DataSet dsT = new System.Data.DataSet();
-					// The subquery column type is 'Y' when the debit account's name starts with
-					// "Paper", and NULL otherwise. The inner join keeps only purchases whose debit
-					// account has an accounttype row.
-					string strSQL= " SELECT dbo.Purchase.Inv, dbo.Purchase.Date, SUM(dbo.Purchase.Price) AS Price, " +
-                        "dbo.Purchase.RateStx, dbo.Purchase.AddStxRate, dbo.Purchase.DebitAccount,(SELECT 'Y' AS type WHERE DebitAccount IN  (SELECT codeNo FROM AccountMaster WHERE Name like 'Paper%'))AS type, a.PurType " +
-						" FROM dbo.Purchase INNER JOIN dbo.Accounttype a ON a.codeNo = dbo.Purchase.DebitAccount " +
-						" where Purchase.Date >= ?" + 
-						" and Purchase.Date <= ?" +
-						" GROUP BY dbo.Purchase.Date, dbo.Purchase.Inv, dbo.Purchase.RateStx, " +
-						"dbo.Purchase.AddStxRate, dbo.Purchase.DebitAccount,  a.PurType " +
-						"ORDER BY Purchase.Date, Purchase.Inv";
+					try
+					{
+						System.Data.DataSet dsT = new System.Data.DataSet();
+						// The subquery column type is 'Y' when the debit account's name starts with
+						// "Paper", and NULL otherwise. The inner join keeps only purchases whose debit
+						// account has an accounttype row.
+						string strSQL= " SELECT dbo.Purchase.Inv, dbo.Purchase.Date, SUM(dbo.Purchase.Price) AS Price, " +
+	                        "dbo.Purchase.RateStx, dbo.Purchase.AddStxRate, dbo.Purchase.DebitAccount,(SELECT 'Y' AS type WHERE DebitAccount IN  (SELECT codeNo FROM AccountMaster WHERE Name like 'Paper%'))AS type, a.PurType " +
+							" FROM dbo.Purchase INNER JOIN dbo.Accounttype a ON a.codeNo = dbo.Purchase.DebitAccount " +
+							" where Purchase.Date >= ?" + 
+							" and Purchase.Date <= ?" +
+							" GROUP BY dbo.Purchase.Date, dbo.Purchase.Inv, dbo.Purchase.RateStx, " +
+							"dbo.Purchase.AddStxRate, dbo.Purchase.DebitAccount,  a.PurType " +
+							"ORDER BY Purchase.Date, Purchase.Inv";
 					
-					System.Data.OleDb.OleDbDataAdapter da = new System.Data.OleDb.OleDbDataAdapter(strSQL,FrontClass.dbConnection);
-					da.SelectCommand.Parameters.AddWithValue("?", fromDate);
-					da.SelectCommand.Parameters.AddWithValue("?", toDate);
-					// The case is "IncomeTaxPurchase", but the table must be named
-					// "InputTaxPurchase" to match the Input_Tax report.
-					da.Fill(dsT,"InputTaxPurchase");
+						System.Data.OleDb.OleDbDataAdapter da = new System.Data.OleDb.OleDbDataAdapter(strSQL,FrontClass.dbConnection);
+						da.SelectCommand.Parameters.AddWithValue("?", fromDate);
+						da.SelectCommand.Parameters.AddWithValue("?", toDate);
+						// The case is "IncomeTaxPurchase", but the table must be named
+						// "InputTaxPurchase" to match the Input_Tax report.
+						da.Fill(dsT,"InputTaxPurchase");
 
-					Input_Tax rptissue = new Input_Tax();
-				    TextObject txtfd = (TextObject) rptissue.Section1.ReportObjects["from"];
-					txtfd.Text = this.CtrlDTFrom.Value.ToShortDateString();
-					TextObject txttd = (TextObject) rptissue.Section1.ReportObjects["to"];
-					txttd.Text = this.CtrlDTTo.Value.ToShortDateString();
-					rptissue.SetDataSource(dsT);
-					this.CRViewer.ReportSource= rptissue;
+						Input_Tax rptissue = new Input_Tax();
+					    TextObject txtfd = (TextObject) rptissue.Section1.ReportObjects["from"];
+						txtfd.Text = this.CtrlDTFrom.Value.ToShortDateString();
+						TextObject txttd = (TextObject) rptissue.Section1.ReportObjects["to"];
+						txttd.Text = this.CtrlDTTo.Value.ToShortDateString();
+						rptissue.SetDataSource(dsT);
+						this.CRViewer.ReportSource= rptissue;
+					}
+					catch(Exception ex)
+					{
+						MessageBox.Show(ex.Message,"Error");
+					}
 					break;
 				}
 				case "Sale":
 				{
-					System.Data.DataSet dsT = new System.Data.DataSet();
-					string strSQL= "SELECT A.*, B.Name AS DebitName, C.Name AS CreditName " +
-						" FROM Sales A INNER JOIN AccountMaster B ON A.DEBIT = B.codeNo INNER JOIN AccountMaster C ON A.CREDIT = C.codeNo " +
-						" where A.Date >= ?" + 
-						" and A.Date <= ? order by A.Date,A.VNum";						
-					System.Data.OleDb.OleDbDataAdapter da = new System.Data.OleDb.OleDbDataAdapter(strSQL,FrontClass.dbConnection);
-					da.SelectCommand.Parameters.AddWithValue("?", fromDate);
-					da.SelectCommand.Parameters.AddWithValue("?", toDate);
-					da.Fill(dsT,"Sales");
-					Form1 frm = new Form1();
-					frm.MdiParent = Form.ActiveForm;
-					frm.Show();
-					NorreLix.SalesRegisterN rptissue = new SalesRegisterN(); 
-					TextObject txtfd = (TextObject) rptissue.Section1.ReportObjects["from"];
-					txtfd.Text = this.CtrlDTFrom.Value.ToShortDateString();
-					TextObject txttd = (TextObject) rptissue.Section1.ReportObjects["to"];
-					txttd.Text = this.CtrlDTTo.Value.ToShortDateString();
-					rptissue.SetDataSource(dsT);
-					this.CRViewer.ReportSource= rptissue;
+					try
+					{
+						System.Data.DataSet dsT = new System.Data.DataSet();
+						string strSQL= "SELECT A.*, B.Name AS DebitName, C.Name AS CreditName " +
+							" FROM Sales A INNER JOIN AccountMaster B ON A.DEBIT = B.codeNo INNER JOIN AccountMaster C ON A.CREDIT = C.codeNo " +
+							" where A.Date >= ?" + 
+							" and A.Date <= ? order by A.Date,A.VNum";						
+						System.Data.OleDb.OleDbDataAdapter da = new System.Data.OleDb.OleDbDataAdapter(strSQL,FrontClass.dbConnection);
+						da.SelectCommand.Parameters.AddWithValue("?", fromDate);
+						da.SelectCommand.Parameters.AddWithValue("?", toDate);
+						da.Fill(dsT,"Sales");
+						NorreLix.SalesRegisterN rptissue = new SalesRegisterN(); 
+						TextObject txtfd = (TextObject) rptissue.Section1.ReportObjects["from"];
+						txtfd.Text = this.CtrlDTFrom.Value.ToShortDateString();
+						TextObject txttd = (TextObject) rptissue.Section1.ReportObjects["to"];
+						txttd.Text = this.CtrlDTTo.Value.ToShortDateString();
+						rptissue.SetDataSource(dsT);
+						this.CRViewer.ReportSource= rptissue;
+					}
+					catch(Exception ex)
+					{
+						MessageBox.Show(ex.Message,"Error");
+					}
 					break;
 				}
 				case "Purchase":
@@ -397,9 +413,6 @@ namespace NorreLix
 						da.SelectCommand.Parameters.AddWithValue("?", fromDate);
 						da.SelectCommand.Parameters.AddWithValue("?", toDate);
 						da.Fill(dsT,"Purchase");
-						Form1 frm = new Form1();
-						frm.MdiParent = Form.ActiveForm;
-						frm.Show();
 						Purchase_registerN rptissue = new Purchase_registerN(); 
 						TextObject txtfd = (TextObject) rptissue.Section1.ReportObjects["from"];
 						txtfd.Text = this.CtrlDTFrom.Value.ToShortDateString().ToString();
@@ -435,9 +448,6 @@ namespace NorreLix
 						da.SelectCommand.Parameters.AddWithValue("?", fromDate);
 						da.SelectCommand.Parameters.AddWithValue("?", toDate);
 						da.Fill(dsT,"SalesRegister");
-						Form1 frm = new Form1();
-						frm.MdiParent = Form.ActiveForm;
-						frm.Show();
 						NorreLix.CRSalesRegisterNew rptissue = new CRSalesRegisterNew(); 
 						// Unlike the other reports, this one takes a single "heading" text object
 						// carrying both dates instead of separate "from" and "to" objects.

@@ -73,9 +73,13 @@ namespace NorreLix
 				((CrystalDecisions.CrystalReports.Engine.TextObject)crpt1.Section1.ReportObjects["title"]).Text=strHeading;
 				
 				crpt1.SetDataSource(ds);
-				// The main report and the "Advance" subreport get the same DataSet here, so the
-				// subreport reads the SalesInvoice table too.
-				crpt1.OpenSubreport("Advance").SetDataSource(ds);
+				// The "Advance" subreport gets the advances of the dockets whose lines this
+				// invoice marks as taking them (adv 'Y'), totalled per docket.
+				System.Data.DataSet ds1=new System.Data.DataSet();
+				System.Data.OleDb.OleDbDataAdapter da2=new System.Data.OleDb.OleDbDataAdapter("Select DocketNo, dbo.GetAdvVouchersDate(DocketNo) as [DateString],sum(Amount) as Amount,  dbo.GetAdvVouchers(DocketNo) as [VRNos] FROM Advance Where DocketNo in (SELECT fd from Sales WHERE  vnum = ? and adv = 'Y')Group by DocketNo",FrontClass.dbConnection);
+				da2.SelectCommand.Parameters.AddWithValue("?",InvNo);
+				da2.Fill(ds1,"Advance");
+				crpt1.OpenSubreport("Advance").SetDataSource(ds1);
 				CRViewer.ReportSource=crpt1;
 
 			}
