@@ -14,8 +14,8 @@ namespace NorreLix
 	public class NameList : System.Windows.Forms.Form 
 	{
 		private System.Windows.Forms.ContextMenu RightMenu;
-		private System.Windows.Forms.MenuItem menuItem1;
-		private System.Windows.Forms.MenuItem menuItem2;
+		private System.Windows.Forms.MenuItem mnuSortAscending;
+		private System.Windows.Forms.MenuItem mnuSortDescending;
 		
 		private System.Windows.Forms.TextBox txtName;
 		private System.Windows.Forms.TextBox txtCode;
@@ -78,8 +78,8 @@ namespace NorreLix
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(NameList));
 			this.txtName = new System.Windows.Forms.TextBox();
 			this.RightMenu = new System.Windows.Forms.ContextMenu();
-			this.menuItem1 = new System.Windows.Forms.MenuItem();
-			this.menuItem2 = new System.Windows.Forms.MenuItem();
+			this.mnuSortAscending = new System.Windows.Forms.MenuItem();
+			this.mnuSortDescending = new System.Windows.Forms.MenuItem();
 			this.txtCode = new System.Windows.Forms.TextBox();
 			this.DGrid = new System.Windows.Forms.DataGridView();
 			this.colName = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -105,20 +105,20 @@ namespace NorreLix
 			// RightMenu
 			// 
 			this.RightMenu.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-            this.menuItem1,
-            this.menuItem2});
+            this.mnuSortAscending,
+            this.mnuSortDescending});
 			// 
-			// menuItem1
+			// mnuSortAscending
 			// 
-			this.menuItem1.Index = 0;
-			this.menuItem1.Text = "Sort Ascending";
-			this.menuItem1.Click += new System.EventHandler(this.menuItem1_Click);
+			this.mnuSortAscending.Index = 0;
+			this.mnuSortAscending.Text = "Sort Ascending";
+			this.mnuSortAscending.Click += new System.EventHandler(this.mnuSortAscending_Click);
 			// 
-			// menuItem2
+			// mnuSortDescending
 			// 
-			this.menuItem2.Index = 1;
-			this.menuItem2.Text = "Sort Descending";
-			this.menuItem2.Click += new System.EventHandler(this.menuItem2_Click);
+			this.mnuSortDescending.Index = 1;
+			this.mnuSortDescending.Text = "Sort Descending";
+			this.mnuSortDescending.Click += new System.EventHandler(this.mnuSortDescending_Click);
 			// 
 			// txtCode
 			// 
@@ -199,7 +199,6 @@ namespace NorreLix
 		/// </summary>
 		private void populateList(string str)
 		{
-			string queryStr=str;
 			try
 			{
 				DataTable d=Connection.executeQuery(str);
@@ -215,9 +214,8 @@ namespace NorreLix
 		/// Moves the current cell to the first row in column col whose trimmed value starts with
 		/// the text, ignoring case. Empty text leaves the selection where it is.
 		/// </summary>
-		private void search(string Stext, int col)
+		private void search(string text, int col)
 		{
-			string text=Stext;
 			try
 			{
 				if(text.Length==0)
@@ -248,12 +246,12 @@ namespace NorreLix
 			}
 		}
 
-		private void menuItem1_Click(object sender, System.EventArgs e)
+		private void mnuSortAscending_Click(object sender, System.EventArgs e)
 		{
 			DGrid.Sort(DGrid.Columns[DGrid.CurrentCell.ColumnIndex],ListSortDirection.Ascending);
 		}
 
-		private void menuItem2_Click(object sender, System.EventArgs e)
+		private void mnuSortDescending_Click(object sender, System.EventArgs e)
 		{
 			DGrid.Sort(DGrid.Columns[DGrid.CurrentCell.ColumnIndex],ListSortDirection.Descending);
 		}
@@ -307,9 +305,9 @@ namespace NorreLix
 			try
 			{
 				// Escape closes without setting id, so the caller sees id as "".
-				if((int)e.KeyChar==27)//for escape
+				if(e.KeyChar==(char)Keys.Escape)//for escape
 					Close();
-				else if((int)e.KeyChar==13)//for key enter
+				else if(e.KeyChar==(char)Keys.Enter)//for key enter
 				{	
 					id=DGrid.Rows[keyDownRow].Cells[1].Value.ToString().Trim();
 					for(int i=0;i<=DGrid.Columns.Count-2;i++)
@@ -321,7 +319,7 @@ namespace NorreLix
 					
 					Close();
 				}	
-				else if((int)e.KeyChar==8)//for Backspace
+				else if(e.KeyChar==(char)Keys.Back)//for Backspace
 				{
 					// Backspace trims whichever box was typed into last. lastNumeric starts true,
 					// so before any typing it trims the code box. Each change re-runs search
@@ -331,7 +329,7 @@ namespace NorreLix
 					if(!lastNumeric && txtName.Text.Length>0)
 						 txtName.Text=txtName.Text.Substring(0,txtName.Text.Length-1);
 				}
-				else if((int)e.KeyChar>=48 && e.KeyChar<=57)//for Numerical
+				else if(e.KeyChar>='0' && e.KeyChar<='9')//for Numerical
 				{
 					if(!lastNumeric)
 					{

@@ -132,10 +132,10 @@ namespace NorreLix.Tests
 			list.Show();
 			DataGridView grid = Ui.Get<DataGridView>(list, "DGrid");
 			grid.CurrentCell = grid[0, 0];
-			Ui.Get<MenuItem>(list, "menuItem2").PerformClick();
+			Ui.Get<MenuItem>(list, "mnuSortDescending").PerformClick();
 			Assert.Equal("Zenith Board,Metro Inks,Acme Press", Column(grid, 0));
 			grid.CurrentCell = grid[1, 0];
-			Ui.Get<MenuItem>(list, "menuItem1").PerformClick();
+			Ui.Get<MenuItem>(list, "mnuSortAscending").PerformClick();
 			Assert.Equal("125001,125002,125003", Column(grid, 1));
 			list.Close();
 		}
