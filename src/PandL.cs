@@ -15,7 +15,7 @@ namespace NorreLix
 	{
 		private System.Windows.Forms.Button cmdShow;
 		private System.Windows.Forms.TextBox txtTitle;
-		private System.Windows.Forms.Button button1;
+		private System.Windows.Forms.Button cmdDetailed;
 		private System.ComponentModel.Container components = null;
 
 		//constructor
@@ -39,7 +39,7 @@ namespace NorreLix
 		{
 			this.cmdShow = new System.Windows.Forms.Button();
 			this.txtTitle = new System.Windows.Forms.TextBox();
-			this.button1 = new System.Windows.Forms.Button();
+			this.cmdDetailed = new System.Windows.Forms.Button();
 			this.SuspendLayout();
 			// 
 			// cmdShow
@@ -49,7 +49,7 @@ namespace NorreLix
 			this.cmdShow.Size = new System.Drawing.Size(80, 24);
 			this.cmdShow.TabIndex = 1;
 			this.cmdShow.Text = "&Summarized";
-			this.cmdShow.Click += new System.EventHandler(this.button1_Click);
+			this.cmdShow.Click += new System.EventHandler(this.cmdShow_Click);
 			// 
 			// txtTitle
 			// 
@@ -60,21 +60,21 @@ namespace NorreLix
 			this.txtTitle.Text = "Profit and Loss Account for the period of ";
 			this.txtTitle.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
 			// 
-			// button1
+			// cmdDetailed
 			// 
-			this.button1.Location = new System.Drawing.Point(303, 64);
-			this.button1.Name = "button1";
-			this.button1.Size = new System.Drawing.Size(80, 24);
-			this.button1.TabIndex = 2;
-			this.button1.Text = "&Detailed";
-			this.button1.Click += new System.EventHandler(this.button1_Click_1);
+			this.cmdDetailed.Location = new System.Drawing.Point(303, 64);
+			this.cmdDetailed.Name = "cmdDetailed";
+			this.cmdDetailed.Size = new System.Drawing.Size(80, 24);
+			this.cmdDetailed.TabIndex = 2;
+			this.cmdDetailed.Text = "&Detailed";
+			this.cmdDetailed.Click += new System.EventHandler(this.cmdDetailed_Click);
 			// 
 			// PandL
 			// 
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.ClientSize = new System.Drawing.Size(600, 93);
 			this.Controls.AddRange(new System.Windows.Forms.Control[] {
-            this.button1,
+            this.cmdDetailed,
             this.txtTitle,
             this.cmdShow});
 			this.MaximizeBox = false;
@@ -89,7 +89,7 @@ namespace NorreLix
 		/// Wired to the Summarized button. Each BalanceSheet ACC gets '000' appended to match a
 		/// full AccountMaster codeNo, for example ACC "1234" joins codeNo "1234000".
 		/// </summary>
-		private void button1_Click(object sender, System.EventArgs e)
+		private void cmdShow_Click(object sender, System.EventArgs e)
 		{
 			DataSet objDataSet=new DataSet();
 	
@@ -127,7 +127,7 @@ namespace NorreLix
 		/// Wired to the Detailed button. The padded code is cut to 6 characters, so "1234" becomes
 		/// "123400". Rows that share a code after the cut are each shown.
 		/// </summary>
-		private void button1_Click_1(object sender, EventArgs e)
+		private void cmdDetailed_Click(object sender, EventArgs e)
 		{
 			DataSet objDataSet=new DataSet();
 	

@@ -155,7 +155,7 @@ namespace NorreLix.Tests
 			Assert.Contains("410000 | Sales | 0 | 117", shown);
 			Assert.DoesNotContain("Acme Press", shown);
 			PandL detailed = Ui.Open<PandL>("Profit and Loss (Summarized / Detailed)");
-			Assert.Empty(Press(detailed, "button1"));
+			Assert.Empty(Press(detailed, "cmdDetailed"));
 			shown = Ui.LastReport();
 			Assert.Contains("125000 | Debtors | 117 | 0", shown);
 			Assert.Contains("125001 | Acme Press | 117 | 0", shown);
