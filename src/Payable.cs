@@ -15,7 +15,7 @@ namespace NorreLix
 		private System.Windows.Forms.Button cmdAccept;
 		private System.Windows.Forms.Label label1;
 		private System.Windows.Forms.TextBox txtCode;
-		private System.Windows.Forms.Button button1;
+		private System.Windows.Forms.Button cmdLookup;
 		/// <summary>
 		/// Required designer variable.
 		/// </summary>
@@ -55,7 +55,7 @@ namespace NorreLix
 			this.cmdAccept = new System.Windows.Forms.Button();
 			this.label1 = new System.Windows.Forms.Label();
 			this.txtCode = new System.Windows.Forms.TextBox();
-			this.button1 = new System.Windows.Forms.Button();
+			this.cmdLookup = new System.Windows.Forms.Button();
 			this.SuspendLayout();
 			// 
 			// cmdAccept
@@ -88,16 +88,16 @@ namespace NorreLix
 			this.txtCode.TabIndex = 0;
 			this.txtCode.Text = "";
 			// 
-			// button1
+			// cmdLookup
 			// 
-			this.button1.BackColor = System.Drawing.Color.Gainsboro;
-			this.button1.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-			this.button1.Location = new System.Drawing.Point(192, 32);
-			this.button1.Name = "button1";
-			this.button1.Size = new System.Drawing.Size(40, 23);
-			this.button1.TabIndex = 77;
-			this.button1.Text = " >>";
-			this.button1.Click += new System.EventHandler(this.button1_Click);
+			this.cmdLookup.BackColor = System.Drawing.Color.Gainsboro;
+			this.cmdLookup.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+			this.cmdLookup.Location = new System.Drawing.Point(192, 32);
+			this.cmdLookup.Name = "cmdLookup";
+			this.cmdLookup.Size = new System.Drawing.Size(40, 23);
+			this.cmdLookup.TabIndex = 77;
+			this.cmdLookup.Text = " >>";
+			this.cmdLookup.Click += new System.EventHandler(this.cmdLookup_Click);
 			// 
 			// Payable
 			// 
@@ -105,7 +105,7 @@ namespace NorreLix
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.BackColor = System.Drawing.Color.WhiteSmoke;
 			this.ClientSize = new System.Drawing.Size(256, 101);
-			this.Controls.Add(this.button1);
+			this.Controls.Add(this.cmdLookup);
 			this.Controls.Add(this.txtCode);
 			this.Controls.Add(this.label1);
 			this.Controls.Add(this.cmdAccept);
@@ -160,10 +160,10 @@ namespace NorreLix
 				myDataAdapter.Fill(ds,"AllPayments");
 				
 				// the purchase cal
-				DataColumn[] PrimaryKeyColumnss = new DataColumn[1];
+				DataColumn[] PrimaryKeyColumns = new DataColumn[1];
 				// Keying on ACC lets Rows.Find fetch and update that pool for each bill's account.
-				PrimaryKeyColumnss[0] = ds.Tables["AllPayments"].Columns["ACC"];
-				ds.Tables["AllPayments"].PrimaryKey = PrimaryKeyColumnss;
+				PrimaryKeyColumns[0] = ds.Tables["AllPayments"].Columns["ACC"];
+				ds.Tables["AllPayments"].PrimaryKey = PrimaryKeyColumns;
 
 				
 				i=0;
@@ -202,7 +202,7 @@ namespace NorreLix
 				Form1 F1=new Form1();
 				F1.MdiParent=MainForm.ActiveForm;
 				F1.Show();
-			((CrystalDecisions.CrystalReports.Engine.ReportObject)(((CrystalDecisions.CrystalReports.Engine.TextObject)(SelReport.Section1.ReportObjects["txtParty"])))).ObjectFormat.EnableSuppress = false; 
+			SelReport.Section1.ReportObjects["txtParty"].ObjectFormat.EnableSuppress = false; 
 				
 				SelReport.Section6.SectionFormat.EnableSuppress = true;
 				SelReport.Section4.SectionFormat.EnableSuppress = true;
@@ -221,16 +221,16 @@ namespace NorreLix
 			this.Parent.Refresh();
 		}
 
-		private void button1_Click(object sender, System.EventArgs e)
+		private void cmdLookup_Click(object sender, System.EventArgs e)
 		{
 			// Picks from accounts starting with 1, the same prefix the bill query needs. The code
 			// is the part after '|'. An empty id leaves txtCode as it is.
-			NameList NameLists = new NameList("select name,codeno as Code from accountMaster where codeno like '1%'",button1);
-			NameLists.ShowDialog();
+			NameList nameList = new NameList("select name,codeno as Code from accountMaster where codeno like '1%'",cmdLookup);
+			nameList.ShowDialog();
 			try
 			{
-				if(NameLists.id !="")
-					txtCode.Text = NameLists.completeID.Split(new char[]{'|'})[1].Trim();
+				if(nameList.id !="")
+					txtCode.Text = nameList.completeID.Split(new char[]{'|'})[1].Trim();
 			}
 			catch{}
 		}

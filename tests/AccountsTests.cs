@@ -108,7 +108,7 @@ namespace NorreLix.Tests
 			Payable pay = Ui.Open<Payable>("Payable");
 			NameList shown = null;
 			int listed = 0;
-			Ui.Answer(() => Ui.Click(pay, "button1"), DialogResult.OK, f =>
+			Ui.Answer(() => Ui.Click(pay, "cmdLookup"), DialogResult.OK, f =>
 			{
 				if (shown != null || !(f is NameList)) return;
 				shown = (NameList)f;
