@@ -12,7 +12,7 @@ namespace NorreLix
         /// </summary>
         /// <param name="number">Number to convert in words</param>
         /// <returns>String in words</returns>
-        internal static string ToWords2(int number)
+        internal static string ToWesternWords(int number)
         {
             if (number == 0)
                 return "Zero";
@@ -22,9 +22,7 @@ namespace NorreLix
             if (number == int.MinValue)
                 return "Minus Two Billion One Hundred Forty Seven Million Four Hundred Eighty Three Thousand Six Hundred and Forty Eight";
 
-            int pow = 0;
-
-            int n, d, t;
+            int d, t;
             string[] ones = { "", "One ", "Two ", "Three ", "Four ", "Five ", "Six ", "Seven ", "Eight ", "Nine " };
             string[] tens = { "Ten ", "Eleven ", "Twelve ", "Thirteen ", "Fourteen ", "Fifteen ", "Sixteen ", "Seventeen ", "Eighteen ", "Nineteen " };
             string[] twenties = { "Twenty ", "Thirty ", "Forty ", "Fifty ", "Sixty ", "Seventy ", "Eighty ", "Ninety " };
@@ -96,9 +94,7 @@ namespace NorreLix
         /// </summary>
         internal static string ToWords(double number)
         {
-            int pow = 0;
-            pow = (int)number;
-            return ToWords(pow);
+            return ToWords((int)number);
         }
         #endregion
 
@@ -118,7 +114,6 @@ namespace NorreLix
                 return "Minus Two Hundred and Fourteen Crore Seventy Four Lakh Eighty Three Thousand Six Hundred and Forty Eight";
 
             int[] words = new int[4];
-            int Pow = 0;
             int n, d, t;
             StringBuilder builder = new StringBuilder();
             if (number < 0)

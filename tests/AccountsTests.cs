@@ -355,7 +355,7 @@ namespace NorreLix.Tests
 			Type words = typeof(MainForm).Assembly.GetType("NorreLix.NumberToWordsConvertor");
 			Func<string, int, object> say = (method, n) => words.GetMethod(method, BindingFlags.Static | BindingFlags.NonPublic, null, new[] { typeof(int) }, null).Invoke(null, new object[] { n });
 			Assert.Equal("One Crore Twenty Three Lakh Forty Five Thousand Six Hundred and Seventy Eight", say("ToWords", 12345678));
-			Assert.Equal("Twelve Million Three Hundred and Forty Five Thousand Six Hundred and Seventy Eight", say("ToWords2", 12345678));
+			Assert.Equal("Twelve Million Three Hundred and Forty Five Thousand Six Hundred and Seventy Eight", say("ToWesternWords", 12345678));
 		}
 	}
 }
