@@ -113,18 +113,18 @@ namespace NorreLix
 			Daily objCrystalReport=new Daily();
 
 			/////////////////////////////////////////////////////////Delivery Chalan//////////////////////////////////////////////////////////
-			DataSet objDataSet2s=new DataSet();
-			string queryCash="SELECT DeleiveryChalanMaster.AdviceNo, DeleiveryChalanMaster.FD, DeleiveryChalanMaster.Date, DeleiveryChalanMaster.address, Docket.ProdCode, AccountMaster.Name, DeleiveryChalan.descrip, DeleiveryChalan.Qty" +
+			DataSet chalanDataSet=new DataSet();
+			string query_chalan="SELECT DeleiveryChalanMaster.AdviceNo, DeleiveryChalanMaster.FD, DeleiveryChalanMaster.Date, DeleiveryChalanMaster.address, Docket.ProdCode, AccountMaster.Name, DeleiveryChalan.descrip, DeleiveryChalan.Qty" +
 				"\tFROM DeleiveryChalanMaster INNER JOIN DeleiveryChalan ON " +
 				"\tDeleiveryChalanMaster.AdviceNo = DeleiveryChalan.AdviceNo INNER JOIN Docket ON DeleiveryChalan.sno = Docket.sno INNER JOIN AccountMaster ON Docket.ProdCode = AccountMaster.codeNo " +
 				" where DeleiveryChalanMaster.Date = ? order by DeleiveryChalanMaster.Date,DeleiveryChalanMaster.AdviceNo ";
 													
-			OleDbDataAdapter objAdapBalanceSheet2=new OleDbDataAdapter(queryCash,FrontClass.dbConnection);
-			objAdapBalanceSheet2.SelectCommand.Parameters.AddWithValue("?",strDate);
+			OleDbDataAdapter chalanAdap=new OleDbDataAdapter(query_chalan,FrontClass.dbConnection);
+			chalanAdap.SelectCommand.Parameters.AddWithValue("?",strDate);
 			// Each subreport gets its own DataSet. The table name and the OpenSubreport name must
 			// match what the Daily report expects, or that section shows no data.
-			objAdapBalanceSheet2.Fill(objDataSet2s,"ChalanRegister");
-			objCrystalReport.OpenSubreport("DelChalan").SetDataSource(objDataSet2s);	
+			chalanAdap.Fill(chalanDataSet,"ChalanRegister");
+			objCrystalReport.OpenSubreport("DelChalan").SetDataSource(chalanDataSet);	
 			//////////////////////////////////////////////////////Dockets//////////////////////////////////////////////////////////////////
 			string query_Docket = "SELECT dbo.Docket.sno, dbo.Docket.FD, dbo.DocketMaster.Date AS Docket_date, " +
 				"  dbo.DocketMaster.OrderDesc, dbo.Docket.ProdCode, dbo.AccountMaster.Name, dbo.Docket.ProdDesc, " +
@@ -134,21 +134,21 @@ namespace NorreLix
 
 
 			
-			DataSet DataSet = new DataSet();
-			OleDbDataAdapter OleDbDataAdapter1 = new OleDbDataAdapter(query_Docket,FrontClass.dbConnection);
-			OleDbDataAdapter1.SelectCommand.Parameters.AddWithValue("?",strDate);
-			OleDbDataAdapter1.Fill(DataSet,"DocketRegister");
-			objCrystalReport.OpenSubreport("Dockets").SetDataSource(DataSet);	
+			DataSet docketDataSet = new DataSet();
+			OleDbDataAdapter docketAdap = new OleDbDataAdapter(query_Docket,FrontClass.dbConnection);
+			docketAdap.SelectCommand.Parameters.AddWithValue("?",strDate);
+			docketAdap.Fill(docketDataSet,"DocketRegister");
+			objCrystalReport.OpenSubreport("Dockets").SetDataSource(docketDataSet);	
 			////////////////////////////////////////////////////////Sales////////////////////////////////////////////////////////////////
-			DataSet objDataSet2ssh=new DataSet();
+			DataSet salesDataSet=new DataSet();
 			// AccountMaster is joined twice, once for the debit name and once for the credit name.
 			// A sale whose code is missing on either side is left out by the inner join.
 			string query_sales= "SELECT A.*, B.Name AS DebitName, C.Name AS CreditName FROM Sales A INNER JOIN AccountMaster B ON A.DEBIT = B.codeNo " +
 				"INNER JOIN AccountMaster C ON A.CREDIT = C.codeNo where A.date=? order by A.Date "; 
-			OleDbDataAdapter adap1=new OleDbDataAdapter(query_sales,FrontClass.dbConnection);
-			adap1.SelectCommand.Parameters.AddWithValue("?",strDate);
-			adap1.Fill(objDataSet2ssh,"Sales");
-            objCrystalReport.OpenSubreport("Sales").SetDataSource(objDataSet2ssh);
+			OleDbDataAdapter salesAdap=new OleDbDataAdapter(query_sales,FrontClass.dbConnection);
+			salesAdap.SelectCommand.Parameters.AddWithValue("?",strDate);
+			salesAdap.Fill(salesDataSet,"Sales");
+            objCrystalReport.OpenSubreport("Sales").SetDataSource(salesDataSet);
 			/////////////////////////////////////////////////Purchase/////////////////////////////////////////////////////////////
 			DataSet purDataSet=new DataSet();
 			string query_pur="SELECT Purchase.Date, Purchase.INV AS VNum, Purchase.Rate, Purchase.Qty, Purchase.Pieces, Purchase.Price," +
@@ -156,9 +156,9 @@ namespace NorreLix
 				" AccountMaster_1.Name AS CreditName, AccountMaster.Name AS DebitName, Purchase.DebitAccount, Purchase.CreditAccount," +
 				" AccountMaster_1.codeNo, AccountMaster.codeNo AS Expr1 FROM Purchase INNER JOIN AccountMaster ON Purchase.DebitAccount = AccountMaster.codeNo" +
 				" INNER JOIN AccountMaster AccountMaster_1 ON Purchase.CreditAccount = AccountMaster_1.codeNo where purchase.date =? order by purchase.date";
-			OleDbDataAdapter pAdap=new OleDbDataAdapter(query_pur,FrontClass.dbConnection);
-			pAdap.SelectCommand.Parameters.AddWithValue("?",strDate);
-			pAdap.Fill(purDataSet,"Purchase");
+			OleDbDataAdapter purAdap=new OleDbDataAdapter(query_pur,FrontClass.dbConnection);
+			purAdap.SelectCommand.Parameters.AddWithValue("?",strDate);
+			purAdap.Fill(purDataSet,"Purchase");
             objCrystalReport.OpenSubreport("Purchases").SetDataSource(purDataSet);
 			///////////////////////////////////////////////Issue////////////////////////////////////////////////////////////
 			DataSet issueDataSet=new DataSet();
@@ -170,9 +170,9 @@ namespace NorreLix
 				" where IssueSlipMaster.Date =? " +
 				" order by IssueSlipMaster.Date,IssueSlipMaster.IssueSlipNumber ";
 			
-			OleDbDataAdapter objAdapById=new OleDbDataAdapter(query_issue,FrontClass.dbConnection);
-			objAdapById.SelectCommand.Parameters.AddWithValue("?",strDate);
-			objAdapById.Fill(issueDataSet,"IssueRegister");
+			OleDbDataAdapter issueAdap=new OleDbDataAdapter(query_issue,FrontClass.dbConnection);
+			issueAdap.SelectCommand.Parameters.AddWithValue("?",strDate);
+			issueAdap.Fill(issueDataSet,"IssueRegister");
 			objCrystalReport.OpenSubreport("IssueRegister").SetDataSource(issueDataSet);
 			/////////////////////////////////////////////////////////Date////////////////////////////////////////////////////////
 			((TextObject)objCrystalReport.Section1.ReportObjects["txtDateSec1"]).Text=ctrlDate.Value.Day .ToString() +"/" + ctrlDate.Value.Month.ToString() +"/" + ctrlDate.Value.Year.ToString();

@@ -133,31 +133,31 @@ namespace NorreLix
 		{
 			// Every query below has exactly one "?" placeholder, and each one is bound to this
 			// same date string.
-			string VisDate=FrontClass.getDate(ctrlDate.Value);
+			string strDate=FrontClass.getDate(ctrlDate.Value);
 			Daily Daily1=new Daily();
 			DataSet DeliveryChalan = new DataSet();
 			
 			// Inner joins leave out any note line whose sno has no Docket row or whose product
 			// code has no AccountMaster row.
-			string SelStrCrystals = "SELECT DeleiveryChalanMaster.AdviceNo, DeleiveryChalanMaster.FD, DeleiveryChalanMaster.Date, " + 
+			string SelStrChalan = "SELECT DeleiveryChalanMaster.AdviceNo, DeleiveryChalanMaster.FD, DeleiveryChalanMaster.Date, " + 
 				" DeleiveryChalanMaster.address, Docket.ProdCode, AccountMaster.Name, DeleiveryChalan.descrip, DeleiveryChalan.Qty" +
 				" FROM DeleiveryChalanMaster INNER JOIN DeleiveryChalan ON " +
 				" DeleiveryChalanMaster.AdviceNo = DeleiveryChalan.AdviceNo INNER JOIN Docket ON DeleiveryChalan.sno = Docket.sno INNER JOIN AccountMaster ON Docket.ProdCode = AccountMaster.codeNo " +
 				" where DeleiveryChalanMaster.Date = ?" +
 				" order by DeleiveryChalanMaster.Date,DeleiveryChalanMaster.AdviceNo ";
 			
-			System.Data.OleDb.OleDbDataAdapter Certificate=new System.Data.OleDb.OleDbDataAdapter(SelStrCrystals, FrontClass.dbConnection);
+			System.Data.OleDb.OleDbDataAdapter chalanAdapter=new System.Data.OleDb.OleDbDataAdapter(SelStrChalan, FrontClass.dbConnection);
 			// OLE DB parameters bind by position, so the "?" name is ignored and order alone
 			// matches value to placeholder.
-			Certificate.SelectCommand.Parameters.AddWithValue("?", VisDate);
-			Certificate.Fill(DeliveryChalan, "ChalanRegister"); //CHALANREGISTER IS NAME OF SELECT QUERY
+			chalanAdapter.SelectCommand.Parameters.AddWithValue("?", strDate);
+			chalanAdapter.Fill(DeliveryChalan, "ChalanRegister"); //CHALANREGISTER IS NAME OF SELECT QUERY
 			// The name passed to OpenSubreport must match a subreport in the Daily layout. The
 			// DataSet's table name must match what that subreport was designed against.
 			Daily1.OpenSubreport("DelChalan").SetDataSource(DeliveryChalan); //DELCHALAN IS NAME OF CRYSTAL SUBREPORT
 			
 			// docket
 			
-			string SelStrCrystalsdoc="SELECT dbo.Docket.sno, dbo.Docket.FD, dbo.DocketMaster.Date AS Docket_date,  "+
+			string SelStrDocket="SELECT dbo.Docket.sno, dbo.Docket.FD, dbo.DocketMaster.Date AS Docket_date,  "+
 				" dbo.DocketMaster.OrderDesc, dbo.Docket.ProdCode, dbo.AccountMaster.Name, dbo.Docket.ProdDesc,  "+
 				" dbo.Docket.Qty AS Qty_ordered, dbo.Docket.Balance, dbo.Docket.unit FROM dbo.Docket INNER JOIN "+
 				" dbo.AccountMaster ON dbo.Docket.ProdCode = dbo.AccountMaster.codeNo INNER JOIN dbo.DocketMaster ON dbo.Docket.FD = dbo.DocketMaster.FD "+
@@ -166,9 +166,9 @@ namespace NorreLix
 			DataSet Dockets=new DataSet();
 			
 			
-			System.Data.OleDb.OleDbDataAdapter DataAdpatDoc= new System.Data.OleDb.OleDbDataAdapter(SelStrCrystalsdoc, FrontClass.dbConnection);
-			DataAdpatDoc.SelectCommand.Parameters.AddWithValue("?", VisDate);
-			DataAdpatDoc.Fill(Dockets,"DocketRegister");
+			System.Data.OleDb.OleDbDataAdapter docketAdapter= new System.Data.OleDb.OleDbDataAdapter(SelStrDocket, FrontClass.dbConnection);
+			docketAdapter.SelectCommand.Parameters.AddWithValue("?", strDate);
+			docketAdapter.Fill(Dockets,"DocketRegister");
 			Daily1.OpenSubreport("Dockets").SetDataSource(Dockets);
 
 			#region salesreport
@@ -179,9 +179,9 @@ namespace NorreLix
 			// AccountMaster is dropped.
 			string SelStrSales = "SELECT A.*, B.Name AS DebitName, C.Name AS CreditName FROM Sales A INNER JOIN "+ 
 				"AccountMaster B ON A.DEBIT = B.codeNo INNER JOIN AccountMaster C ON A.CREDIT = C.codeNo where A.date=? order by A.Date ";
-			System.Data.OleDb.OleDbDataAdapter OdbDataAdapter=new System.Data.OleDb.OleDbDataAdapter(SelStrSales, FrontClass.dbConnection);
-			OdbDataAdapter.SelectCommand.Parameters.AddWithValue("?", VisDate);
-			OdbDataAdapter.Fill(SALES,"Sales"); 
+			System.Data.OleDb.OleDbDataAdapter salesAdapter=new System.Data.OleDb.OleDbDataAdapter(SelStrSales, FrontClass.dbConnection);
+			salesAdapter.SelectCommand.Parameters.AddWithValue("?", strDate);
+			salesAdapter.Fill(SALES,"Sales"); 
 			Daily1.OpenSubreport("Sales").SetDataSource(SALES);						
 			#endregion
 			
@@ -190,14 +190,14 @@ namespace NorreLix
 			DataSet PurchaseData=new DataSet();
 			// As with sales, AccountMaster_1 gives the credit side's name and AccountMaster gives
 			// the debit side's name.
-			string strsql2="SELECT Purchase.Date, Purchase.INV AS VNum, Purchase.Rate, Purchase.Qty, Purchase.Pieces, Purchase.Price, Purchase.Amount, "+
+			string SelStrPurchase="SELECT Purchase.Date, Purchase.INV AS VNum, Purchase.Rate, Purchase.Qty, Purchase.Pieces, Purchase.Price, Purchase.Amount, "+
 				" Purchase.RateStx, Purchase.Stx, Purchase.AddStxRate, Purchase.ExciseDuty, Purchase.IE, AccountMaster_1.Name AS CreditName, "+ 
 				" AccountMaster.Name AS DebitName, Purchase.DebitAccount, Purchase.CreditAccount, AccountMaster_1.codeNo, AccountMaster.codeNo AS Expr1 FROM  "+
 				" Purchase INNER JOIN AccountMaster ON Purchase.DebitAccount = AccountMaster.codeNo INNER JOIN AccountMaster AccountMaster_1 ON "+
 				" Purchase.CreditAccount = AccountMaster_1.codeNo where purchase.date = ? order by purchase.date";
-			System.Data.OleDb.OleDbDataAdapter OdbDataAdpatr=new System.Data.OleDb.OleDbDataAdapter(strsql2, FrontClass.dbConnection);
-			OdbDataAdpatr.SelectCommand.Parameters.AddWithValue("?", VisDate);
-			OdbDataAdpatr.Fill(PurchaseData,"Purchase");
+			System.Data.OleDb.OleDbDataAdapter purchaseAdapter=new System.Data.OleDb.OleDbDataAdapter(SelStrPurchase, FrontClass.dbConnection);
+			purchaseAdapter.SelectCommand.Parameters.AddWithValue("?", strDate);
+			purchaseAdapter.Fill(PurchaseData,"Purchase");
 			Daily1.OpenSubreport("Purchases").SetDataSource(PurchaseData);
 
 			#endregion
@@ -206,13 +206,13 @@ namespace NorreLix
 			
 			DataSet IssueRegisterdata=new DataSet();
 			// Issue lines whose ItemCode has no matching Stock row are dropped by the inner join.
-			string strsql = "SELECT IssueSlipMaster.IssueSlipNumber, IssueSlipMaster.RqNo,IssueSlipMaster.Date,IssueSlip.ItemCode, " + 
+			string SelStrIssue = "SELECT IssueSlipMaster.IssueSlipNumber, IssueSlipMaster.RqNo,IssueSlipMaster.Date,IssueSlip.ItemCode, " + 
 				" Stock.name, IssueSlip.Quantity FROM  IssueSlipMaster INNER JOIN IssueSlip ON IssueSlipMaster.IssueSlipNumber = " + 
 				" IssueSlip.IssueSlipNumber  INNER JOIN Stock ON  IssueSlip.ItemCode = Stock.StockACC  where IssueSlipMaster.Date = ? "+
 				" order by IssueSlipMaster.Date,IssueSlipMaster.IssueSlipNumber ";
-			System.Data.OleDb.OleDbDataAdapter myDataAdapter1=new System.Data.OleDb.OleDbDataAdapter(strsql,FrontClass.dbConnection); 
-			myDataAdapter1.SelectCommand.Parameters.AddWithValue("?", VisDate);
-			myDataAdapter1.Fill(IssueRegisterdata,"IssueRegister");
+			System.Data.OleDb.OleDbDataAdapter issueAdapter=new System.Data.OleDb.OleDbDataAdapter(SelStrIssue,FrontClass.dbConnection); 
+			issueAdapter.SelectCommand.Parameters.AddWithValue("?", strDate);
+			issueAdapter.Fill(IssueRegisterdata,"IssueRegister");
 			Daily1.OpenSubreport("IssueRegister").SetDataSource(IssueRegisterdata);				
 			
 			#endregion
