@@ -21,8 +21,8 @@ namespace NorreLix
 		private System.Windows.Forms.CheckBox chkDetailed;
 		private System.Windows.Forms.Button cmdEdit;
 		private System.Windows.Forms.Button cmdDelete;
-		private System.Windows.Forms.Button button1;
-		private System.Windows.Forms.Button button2;
+		private System.Windows.Forms.Button cmdClose;
+		private System.Windows.Forms.Button cmdShow;
 		/// <summary>
 		/// Required designer variable.
 		/// </summary>
@@ -111,8 +111,8 @@ namespace NorreLix
             this.chkDetailed = new System.Windows.Forms.CheckBox();
             this.cmdEdit = new System.Windows.Forms.Button();
             this.cmdDelete = new System.Windows.Forms.Button();
-            this.button1 = new System.Windows.Forms.Button();
-            this.button2 = new System.Windows.Forms.Button();
+            this.cmdClose = new System.Windows.Forms.Button();
+            this.cmdShow = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
             // CRViewer
@@ -200,40 +200,40 @@ namespace NorreLix
             this.cmdDelete.Text = "Delete Invoice";
             this.cmdDelete.Click += new System.EventHandler(this.cmdDelete_Click);
             // 
-            // button1
+            // cmdClose
             // 
-            this.button1.BackColor = System.Drawing.Color.Gainsboro;
-            this.button1.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.button1.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.button1.Location = new System.Drawing.Point(304, 96);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(88, 23);
-            this.button1.TabIndex = 29031;
-            this.button1.Text = "&Close";
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.cmdClose.BackColor = System.Drawing.Color.Gainsboro;
+            this.cmdClose.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.cmdClose.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.cmdClose.Location = new System.Drawing.Point(304, 96);
+            this.cmdClose.Name = "cmdClose";
+            this.cmdClose.Size = new System.Drawing.Size(88, 23);
+            this.cmdClose.TabIndex = 29031;
+            this.cmdClose.Text = "&Close";
+            this.cmdClose.Click += new System.EventHandler(this.cmdClose_Click);
             // 
-            // button2
+            // cmdShow
             // 
-            this.button2.BackColor = System.Drawing.Color.Gainsboro;
-            this.button2.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.button2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.button2.Location = new System.Drawing.Point(16, 96);
-            this.button2.Name = "button2";
-            this.button2.Size = new System.Drawing.Size(88, 23);
-            this.button2.TabIndex = 29030;
-            this.button2.Text = "Show Invoice";
-            this.button2.Click += new System.EventHandler(this.button2_Click);
+            this.cmdShow.BackColor = System.Drawing.Color.Gainsboro;
+            this.cmdShow.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.cmdShow.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.cmdShow.Location = new System.Drawing.Point(16, 96);
+            this.cmdShow.Name = "cmdShow";
+            this.cmdShow.Size = new System.Drawing.Size(88, 23);
+            this.cmdShow.TabIndex = 29030;
+            this.cmdShow.Text = "Show Invoice";
+            this.cmdShow.Click += new System.EventHandler(this.cmdShow_Click);
             // 
             // ShowCrysRpt
             // 
-            this.AcceptButton = this.button2;
+            this.AcceptButton = this.cmdShow;
             this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
             this.BackColor = System.Drawing.Color.WhiteSmoke;
             this.ClientSize = new System.Drawing.Size(804, 557);
             this.Controls.Add(this.cmdEdit);
             this.Controls.Add(this.cmdDelete);
-            this.Controls.Add(this.button1);
-            this.Controls.Add(this.button2);
+            this.Controls.Add(this.cmdClose);
+            this.Controls.Add(this.cmdShow);
             this.Controls.Add(this.chkDetailed);
             this.Controls.Add(this.pictureBox1);
             this.Controls.Add(this.label2);
@@ -402,7 +402,7 @@ namespace NorreLix
 				rs=com.ExecuteReader();
 				while(rs.Read())
 				{	
-					CBBillNumbers.Items.Add(rs.GetString(0).ToString());
+					CBBillNumbers.Items.Add(rs.GetString(0));
 				}
 				rs.Close();
 				com.Dispose();
@@ -420,7 +420,7 @@ namespace NorreLix
 		{
 		}
 
-		private void button1_Click(object sender, System.EventArgs e)
+		private void cmdClose_Click(object sender, System.EventArgs e)
 		{
 			// Closing hides and then disposes the form, so it cannot be shown again.
 			this.Hide();
@@ -433,7 +433,7 @@ namespace NorreLix
 			
 		}
 
-		private void button2_Click(object sender, System.EventArgs e)
+		private void cmdShow_Click(object sender, System.EventArgs e)
 		{
 			bool res;
 			string quest=MessageBox.Show("Do you want to show the new format?","New Format", MessageBoxButtons.YesNo,MessageBoxIcon.Question,MessageBoxDefaultButton.Button1).ToString();

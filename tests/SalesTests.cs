@@ -119,7 +119,7 @@ namespace NorreLix.Tests
 		{
 			Invoices();
 			ShowCrysRpt bill = Bill("S-1");
-			var asked = Ui.Answer(() => Ui.Click(bill, "button2"), DialogResult.Yes);
+			var asked = Ui.Answer(() => Ui.Click(bill, "cmdShow"), DialogResult.Yes);
 			Assert.Equal(new[] { "Do you want to show the new format?" }, asked);
 			string shown = Shown(bill);
 			Assert.StartsWith("RPTSalesInvoiceNew" + Environment.NewLine, shown);
@@ -127,7 +127,7 @@ namespace NorreLix.Tests
 			Assert.Contains("Table SalesInvoice (2 rows)", shown);
 			Assert.Contains("12 Mill Road", shown);
 			Assert.Contains("  FD-1 | 30-Nov-2026 | 400 | ADV-5", shown);
-			Ui.Answer(() => Ui.Click(bill, "button2"), DialogResult.No);
+			Ui.Answer(() => Ui.Click(bill, "cmdShow"), DialogResult.No);
 			shown = Shown(bill);
 			Assert.StartsWith("RPTSalesInvoice" + Environment.NewLine, shown);
 			Assert.Contains("  FD-1 | 30-Nov-2026 | 400 | ADV-5", shown);
@@ -139,7 +139,7 @@ namespace NorreLix.Tests
 			Invoices();
 			ShowCrysRpt bill = Bill("S-1");
 			Ui.Get<CheckBox>(bill, "chkDetailed").Checked = true;
-			Ui.Answer(() => Ui.Click(bill, "button2"), DialogResult.Yes);
+			Ui.Answer(() => Ui.Click(bill, "cmdShow"), DialogResult.Yes);
 			string shown = Shown(bill);
 			Assert.StartsWith("RptDetailedBill", shown);
 			Assert.Contains("title: Vouchers Detail Sheet", shown);
@@ -214,7 +214,7 @@ namespace NorreLix.Tests
 			ShowCrysRpt bill = Bill("S-9");
 			Assert.Equal(new[] { "Invalid invoice Number" }, Ui.Answer(() => Ui.Click(bill, "cmdEdit")));
 			Assert.Empty(Ui.Main.MdiChildren.OfType<InvoiceEdit>());
-			Assert.Equal(new[] { "Do you want to show the new format?", "There is no row at position 0." }, Ui.Answer(() => Ui.Click(bill, "button2"), DialogResult.Yes));
+			Assert.Equal(new[] { "Do you want to show the new format?", "There is no row at position 0." }, Ui.Answer(() => Ui.Click(bill, "cmdShow"), DialogResult.Yes));
 			Assert.Contains("Table SalesInvoice (0 rows)", Shown(bill));
 			bill.CBBillNumbers.Text = "S-1";
 			Ui.Answer(() => Ui.Click(bill, "cmdDelete"), DialogResult.No, Password("admin"));
