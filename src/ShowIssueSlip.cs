@@ -12,10 +12,10 @@ namespace NorreLix
     public class ShowIssueSlip : System.Windows.Forms.Form
     {
         private System.Windows.Forms.ComboBox CBISNumbers;
-        private System.Windows.Forms.Button MakeBill;
+        private System.Windows.Forms.Button cmdShow;
         private CrystalDecisions.Windows.Forms.CrystalReportViewer CRViewer;
         private System.Windows.Forms.Label label2;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button cmdClose;
         private System.ComponentModel.Container components = null;
 
         public ShowIssueSlip(bool Print,string IssueSlipNumber)
@@ -49,10 +49,10 @@ namespace NorreLix
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ShowIssueSlip));
             this.CBISNumbers = new System.Windows.Forms.ComboBox();
-            this.MakeBill = new System.Windows.Forms.Button();
+            this.cmdShow = new System.Windows.Forms.Button();
             this.CRViewer = new CrystalDecisions.Windows.Forms.CrystalReportViewer();
             this.label2 = new System.Windows.Forms.Label();
-            this.button1 = new System.Windows.Forms.Button();
+            this.cmdClose = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
             // CBISNumbers
@@ -64,17 +64,17 @@ namespace NorreLix
             this.CBISNumbers.Size = new System.Drawing.Size(96, 21);
             this.CBISNumbers.TabIndex = 28999;
             // 
-            // MakeBill
+            // cmdShow
             // 
-            this.MakeBill.BackColor = System.Drawing.Color.Gainsboro;
-            this.MakeBill.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.MakeBill.Location = new System.Drawing.Point(472, 0);
-            this.MakeBill.Name = "MakeBill";
-            this.MakeBill.Size = new System.Drawing.Size(88, 23);
-            this.MakeBill.TabIndex = 28998;
-            this.MakeBill.Text = "Show";
-            this.MakeBill.UseVisualStyleBackColor = false;
-            this.MakeBill.Click += new System.EventHandler(this.MakeBill_Click);
+            this.cmdShow.BackColor = System.Drawing.Color.Gainsboro;
+            this.cmdShow.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.cmdShow.Location = new System.Drawing.Point(472, 0);
+            this.cmdShow.Name = "cmdShow";
+            this.cmdShow.Size = new System.Drawing.Size(88, 23);
+            this.cmdShow.TabIndex = 28998;
+            this.cmdShow.Text = "Show";
+            this.cmdShow.UseVisualStyleBackColor = false;
+            this.cmdShow.Click += new System.EventHandler(this.cmdShow_Click);
             // 
             // CRViewer
             // 
@@ -101,27 +101,27 @@ namespace NorreLix
             this.label2.Text = "Issue Slip #";
             this.label2.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
-            // button1
+            // cmdClose
             // 
-            this.button1.BackColor = System.Drawing.Color.Gainsboro;
-            this.button1.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.button1.Location = new System.Drawing.Point(568, 0);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(88, 23);
-            this.button1.TabIndex = 29003;
-            this.button1.Text = "&Close";
-            this.button1.UseVisualStyleBackColor = false;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.cmdClose.BackColor = System.Drawing.Color.Gainsboro;
+            this.cmdClose.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.cmdClose.Location = new System.Drawing.Point(568, 0);
+            this.cmdClose.Name = "cmdClose";
+            this.cmdClose.Size = new System.Drawing.Size(88, 23);
+            this.cmdClose.TabIndex = 29003;
+            this.cmdClose.Text = "&Close";
+            this.cmdClose.UseVisualStyleBackColor = false;
+            this.cmdClose.Click += new System.EventHandler(this.cmdClose_Click);
             // 
             // ShowIssueSlip
             // 
             this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
             this.BackColor = System.Drawing.Color.OldLace;
             this.ClientSize = new System.Drawing.Size(1028, 752);
-            this.Controls.Add(this.button1);
+            this.Controls.Add(this.cmdClose);
             this.Controls.Add(this.label2);
             this.Controls.Add(this.CBISNumbers);
-            this.Controls.Add(this.MakeBill);
+            this.Controls.Add(this.cmdShow);
             this.Controls.Add(this.CRViewer);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Name = "ShowIssueSlip";
@@ -152,7 +152,7 @@ namespace NorreLix
                 {
                     // GetString fails on a null slip number, and the catch below then shows the
                     // error with the list only partly filled.
-                    CBISNumbers.Items.Add(OReader.GetString(0).ToString());
+                    CBISNumbers.Items.Add(OReader.GetString(0));
                 }
                 OReader.Close();
                 ComObj.Dispose();
@@ -166,7 +166,7 @@ namespace NorreLix
             }
         }
 
-        private void MakeBill_Click(object sender, System.EventArgs e)
+        private void cmdShow_Click(object sender, System.EventArgs e)
         {
             ShowReport(false,CBISNumbers.Text);
         }
@@ -182,7 +182,7 @@ namespace NorreLix
                 DataSet Ds= new DataSet();
                 string MasterQuery="select IssueSlipNumber,RqNo,Date from IssueSlipMaster "+ 
                     " where IssueSlipNumber= ?";
-                string DetailedQuey="select I.ItemCode as ItemCode,I.Quantity as Qty,A.Name as ItemName from IssueSlip I "+
+                string DetailedQuery="select I.ItemCode as ItemCode,I.Quantity as Qty,A.Name as ItemName from IssueSlip I "+
                     " inner join AccountMaster A on I.ItemCode = A.codeNo "+
                     " where IssueSlipNumber= ?";
                 OleDbCommand MasterCmd= new OleDbCommand(MasterQuery,FrontClass.dbConnection);
@@ -190,7 +190,7 @@ namespace NorreLix
                 // report shows empty.
                 MasterCmd.Parameters.AddWithValue("?",IssueSlipNumber ?? "");
                 OleDbDataAdapter ODMaster= new OleDbDataAdapter(MasterCmd);
-                OleDbCommand DetailedCmd= new OleDbCommand(DetailedQuey,FrontClass.dbConnection);
+                OleDbCommand DetailedCmd= new OleDbCommand(DetailedQuery,FrontClass.dbConnection);
                 DetailedCmd.Parameters.AddWithValue("?",IssueSlipNumber ?? "");
                 OleDbDataAdapter ODDetailed= new OleDbDataAdapter(DetailedCmd);
                 // The table names ISMaster and ISDetailed are looked up by name below, so both
@@ -200,10 +200,9 @@ namespace NorreLix
 
                 RptIssueSlip Rpt= new RptIssueSlip();
                 Rpt.SetDataSource(Ds.Tables["ISMaster"]);
-                CrystalDecisions.CrystalReports.Engine.ReportDocument SubRpt = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
                 // The subreport gets its own data source; without this the item lines stay empty
                 // even when the master row fills.
-                SubRpt=Rpt.OpenSubreport("IssueSlipDetails");
+                ReportDocument SubRpt=Rpt.OpenSubreport("IssueSlipDetails");
                 SubRpt.SetDataSource(Ds.Tables["ISDetailed"]);
                 ReportDocument shownBefore = this.CRViewer.ReportSource as ReportDocument;
                 this.CRViewer.ReportSource= Rpt;
@@ -225,7 +224,7 @@ namespace NorreLix
 
 
 
-		private void button1_Click(object sender, System.EventArgs e)
+		private void cmdClose_Click(object sender, System.EventArgs e)
 		{
 			this.Hide();
             this.Dispose();

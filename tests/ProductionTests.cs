@@ -180,7 +180,7 @@ namespace NorreLix.Tests
 			ShowIssueSlip form = Ui.Open<ShowIssueSlip>("Issue Slip");
 			ComboBox slips = Ui.Get<ComboBox>(form, "CBISNumbers");
 			slips.SelectedItem = "IS-1";
-			Ui.Click(form, "MakeBill");
+			Ui.Click(form, "cmdShow");
 			string shown = Ui.Shown(Ui.Get<CrystalReportViewer>(form, "CRViewer"));
 			Assert.Equal("RQ-1", Rows(shown, "ISMaster").Single()["rqno"]);
 			Dictionary<string, string> item = Rows(shown, "ISDetailed").Single();
