@@ -26,8 +26,8 @@ namespace NorreLix
 		private System.Windows.Forms.Button CmdShow;
 		private System.Windows.Forms.Label LblTo;
 		private System.Windows.Forms.Label LblFrom;
-		private DateTimePicker dateTimePicker2;
-		private DateTimePicker dateTimePicker1;
+		private DateTimePicker dtpTo;
+		private DateTimePicker dtpFrom;
 		private System.Windows.Forms.RadioButton RBPending;
 		private System.Windows.Forms.ComboBox OptionComboTxt;
 		private System.Windows.Forms.RadioButton RBPending2;
@@ -71,8 +71,8 @@ namespace NorreLix
 			this.CmdShow = new System.Windows.Forms.Button();
 			this.LblTo = new System.Windows.Forms.Label();
 			this.LblFrom = new System.Windows.Forms.Label();
-			this.dateTimePicker2 = new DateTimePicker();
-			this.dateTimePicker1 = new DateTimePicker();
+			this.dtpTo = new DateTimePicker();
+			this.dtpFrom = new DateTimePicker();
 			this.OptionComboTxt = new System.Windows.Forms.ComboBox();
 			this.groupBox1.SuspendLayout();
 			this.SuspendLayout();
@@ -153,25 +153,25 @@ namespace NorreLix
 			this.LblFrom.TabIndex = 78;
 			this.LblFrom.Text = "Date From";
 			// 
-			// dateTimePicker2
+			// dtpTo
 			// 
-			this.dateTimePicker2.Enabled = false;
-			this.dateTimePicker2.Format = System.Windows.Forms.DateTimePickerFormat.Short;
-			this.dateTimePicker2.Location = new System.Drawing.Point(248, 120);
-			this.dateTimePicker2.Name = "dateTimePicker2";
-			this.dateTimePicker2.Size = new System.Drawing.Size(88, 20);
-			this.dateTimePicker2.TabIndex = 77;
-			this.dateTimePicker2.Value = new System.DateTime(2008, 11, 17, 0, 0, 0, 0);
+			this.dtpTo.Enabled = false;
+			this.dtpTo.Format = System.Windows.Forms.DateTimePickerFormat.Short;
+			this.dtpTo.Location = new System.Drawing.Point(248, 120);
+			this.dtpTo.Name = "dtpTo";
+			this.dtpTo.Size = new System.Drawing.Size(88, 20);
+			this.dtpTo.TabIndex = 77;
+			this.dtpTo.Value = new System.DateTime(2008, 11, 17, 0, 0, 0, 0);
 			// 
-			// dateTimePicker1
+			// dtpFrom
 			// 
-			this.dateTimePicker1.Enabled = false;
-			this.dateTimePicker1.Format = System.Windows.Forms.DateTimePickerFormat.Short;
-			this.dateTimePicker1.Location = new System.Drawing.Point(248, 80);
-			this.dateTimePicker1.Name = "dateTimePicker1";
-			this.dateTimePicker1.Size = new System.Drawing.Size(88, 20);
-			this.dateTimePicker1.TabIndex = 76;
-			this.dateTimePicker1.Value = new System.DateTime(2008, 11, 17, 0, 0, 0, 0);
+			this.dtpFrom.Enabled = false;
+			this.dtpFrom.Format = System.Windows.Forms.DateTimePickerFormat.Short;
+			this.dtpFrom.Location = new System.Drawing.Point(248, 80);
+			this.dtpFrom.Name = "dtpFrom";
+			this.dtpFrom.Size = new System.Drawing.Size(88, 20);
+			this.dtpFrom.TabIndex = 76;
+			this.dtpFrom.Value = new System.DateTime(2008, 11, 17, 0, 0, 0, 0);
 			// 
 			// OptionComboTxt
 			// 
@@ -195,8 +195,8 @@ namespace NorreLix
 			this.Controls.Add(this.CmdShow);
 			this.Controls.Add(this.LblTo);
 			this.Controls.Add(this.LblFrom);
-			this.Controls.Add(this.dateTimePicker2);
-			this.Controls.Add(this.dateTimePicker1);
+			this.Controls.Add(this.dtpTo);
+			this.Controls.Add(this.dtpFrom);
 			this.Controls.Add(this.groupBox1);
 			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
 			this.MaximizeBox = false;
@@ -218,13 +218,13 @@ namespace NorreLix
 		{
 			if(RBDated.Checked==true)
 			{
-				dateTimePicker1.Enabled=true;
-				dateTimePicker2.Enabled=true;
+				dtpFrom.Enabled=true;
+				dtpTo.Enabled=true;
 			}
 			else if(RBDated.Checked==false)
 			{
-				dateTimePicker1.Enabled=false;
-				dateTimePicker2.Enabled=false;
+				dtpFrom.Enabled=false;
+				dtpTo.Enabled=false;
 			}
 		}
 
@@ -235,7 +235,7 @@ namespace NorreLix
 		private void CmdShow_Click(object sender, System.EventArgs e)
 		{
 			// If no radio button is checked, str1 stays empty and Fill fails inside the try.
-			string str1="",str2="";
+			string str1="";
 		if(RBAll.Checked==true)
 			{
 				str1="SELECT dbo.GetBillInfo(Docket.fd)as BillInfo,dbo.Docket.Remarks,dbo.Docket.sno, dbo.Docket.FD, dbo.DocketMaster.Date AS Docket_date,   " +
@@ -270,7 +270,7 @@ namespace NorreLix
 "                      dbo.Docket.Qty AS Qty_ordered, isnull(dbo.Docket.Balance,dbo.Docket.Qty) as Balance, dbo.Docket.unit FROM dbo.Docket  INNER JOIN" +
 "                      dbo.DocketMaster ON dbo.Docket.FD = dbo.DocketMaster.FD INNER JOIN  dbo.AccountMaster ON dbo.DocketMaster.Party_Code = dbo.AccountMaster.codeNo " +
 "INNER JOIN CompanyFirstDetail CompanyDetails ON AccountMaster.codeNo = CompanyDetails.code" +
-" where dbo.DocketMaster.Date between '"+FrontClass.getDate(this.dateTimePicker1.Value)+"' and ' "+FrontClass.getDate(this.dateTimePicker2.Value)+"' AND  (Docket.Fd like ?)  order by dbo.DocketMaster.Date"; 
+" where dbo.DocketMaster.Date between '"+FrontClass.getDate(this.dtpFrom.Value)+"' and ' "+FrontClass.getDate(this.dtpTo.Value)+"' AND  (Docket.Fd like ?)  order by dbo.DocketMaster.Date"; 
 			}
 
 			else if(RBPending2.Checked==true)
@@ -298,27 +298,27 @@ namespace NorreLix
 			{
               	System.Data.DataSet ds = new  System.Data.DataSet();
 
-                OleDbDataAdapter cmdRep = new OleDbDataAdapter(str1, FrontClass.dbConnection); 
+                OleDbDataAdapter da = new OleDbDataAdapter(str1, FrontClass.dbConnection); 
                 // The parameter is added only when the query has a ? placeholder; binding one to
                 // the Bill Pending query would leave it unmatched.
                 if (RBPending2.Checked == false)
                 {
                     // The trailing % turns the chosen prefix into a LIKE starts-with match.
                     // Example: "FD" matches "FD123".
-                    cmdRep.SelectCommand.Parameters.AddWithValue("@Fd", OptionComboTxt.Text + "%");
+                    da.SelectCommand.Parameters.AddWithValue("@Fd", OptionComboTxt.Text + "%");
                 }
-                cmdRep.Fill(ds,"DocketRegister");
+                da.Fill(ds,"DocketRegister");
 			
 			// The viewer opens as a child of whichever form is active, and this form hides itself
 			// rather than closing.
-			Form1 RM = new Form1(); 
-			RM.MdiParent=Form.ActiveForm; 
-			RM.Show(); 
+			Form1 frm = new Form1(); 
+			frm.MdiParent=Form.ActiveForm; 
+			frm.Show(); 
                 if (RBPending2.Checked == true)
                 {
                     RPTDocketRegisterValue myRpt = new RPTDocketRegisterValue();
                     myRpt.SetDataSource(ds);
-                    RM.CRViewer1.ReportSource = myRpt;
+                    frm.CRViewer1.ReportSource = myRpt;
                     this.Hide();
                 }
                 else
@@ -326,7 +326,7 @@ namespace NorreLix
 
                     RPTDocketRegister myRpt = new RPTDocketRegister();
                     myRpt.SetDataSource(ds);
-                    RM.CRViewer1.ReportSource = myRpt;
+                    frm.CRViewer1.ReportSource = myRpt;
                     this.Hide();
                 }
 

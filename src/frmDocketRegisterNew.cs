@@ -35,8 +35,8 @@ namespace NorreLix
 		private System.Windows.Forms.Label label1;
 		private System.Windows.Forms.Label LblTo;
 		private System.Windows.Forms.Label LblFrom;
-		private DateTimePicker dateTimePicker2;
-		private DateTimePicker dateTimePicker1;
+		private DateTimePicker dtpTo;
+		private DateTimePicker dtpFrom;
 		private System.Windows.Forms.Button CmdShow;
 		private System.Windows.Forms.TextBox txtFilter;
 		private System.Windows.Forms.Label label2;
@@ -75,8 +75,8 @@ namespace NorreLix
             this.label1 = new System.Windows.Forms.Label();
             this.LblTo = new System.Windows.Forms.Label();
             this.LblFrom = new System.Windows.Forms.Label();
-            this.dateTimePicker2 = new System.Windows.Forms.DateTimePicker();
-            this.dateTimePicker1 = new System.Windows.Forms.DateTimePicker();
+            this.dtpTo = new System.Windows.Forms.DateTimePicker();
+            this.dtpFrom = new System.Windows.Forms.DateTimePicker();
             this.CmdShow = new System.Windows.Forms.Button();
             this.grpBillPending = new System.Windows.Forms.GroupBox();
             this.cmdExport = new System.Windows.Forms.Button();
@@ -150,7 +150,7 @@ namespace NorreLix
             this.RBBillPending.Size = new System.Drawing.Size(80, 17);
             this.RBBillPending.TabIndex = 1;
             this.RBBillPending.Text = "Bill Pending";
-            this.RBBillPending.CheckedChanged += new System.EventHandler(this.RBPending2_CheckedChanged);
+            this.RBBillPending.CheckedChanged += new System.EventHandler(this.RBBillPending_CheckedChanged);
             // 
             // RBAll
             // 
@@ -221,25 +221,25 @@ namespace NorreLix
             this.LblFrom.TabIndex = 86;
             this.LblFrom.Text = "Date From";
             // 
-            // dateTimePicker2
+            // dtpTo
             // 
-            this.dateTimePicker2.Enabled = false;
-            this.dateTimePicker2.Format = System.Windows.Forms.DateTimePickerFormat.Short;
-            this.dateTimePicker2.Location = new System.Drawing.Point(280, 96);
-            this.dateTimePicker2.Name = "dateTimePicker2";
-            this.dateTimePicker2.Size = new System.Drawing.Size(88, 20);
-            this.dateTimePicker2.TabIndex = 85;
-            this.dateTimePicker2.Value = new System.DateTime(2005, 11, 11, 10, 42, 19, 328);
+            this.dtpTo.Enabled = false;
+            this.dtpTo.Format = System.Windows.Forms.DateTimePickerFormat.Short;
+            this.dtpTo.Location = new System.Drawing.Point(280, 96);
+            this.dtpTo.Name = "dtpTo";
+            this.dtpTo.Size = new System.Drawing.Size(88, 20);
+            this.dtpTo.TabIndex = 85;
+            this.dtpTo.Value = new System.DateTime(2005, 11, 11, 10, 42, 19, 328);
             // 
-            // dateTimePicker1
+            // dtpFrom
             // 
-            this.dateTimePicker1.Enabled = false;
-            this.dateTimePicker1.Format = System.Windows.Forms.DateTimePickerFormat.Short;
-            this.dateTimePicker1.Location = new System.Drawing.Point(88, 96);
-            this.dateTimePicker1.Name = "dateTimePicker1";
-            this.dateTimePicker1.Size = new System.Drawing.Size(88, 20);
-            this.dateTimePicker1.TabIndex = 84;
-            this.dateTimePicker1.Value = new System.DateTime(2005, 11, 11, 10, 42, 19, 328);
+            this.dtpFrom.Enabled = false;
+            this.dtpFrom.Format = System.Windows.Forms.DateTimePickerFormat.Short;
+            this.dtpFrom.Location = new System.Drawing.Point(88, 96);
+            this.dtpFrom.Name = "dtpFrom";
+            this.dtpFrom.Size = new System.Drawing.Size(88, 20);
+            this.dtpFrom.TabIndex = 84;
+            this.dtpFrom.Value = new System.DateTime(2005, 11, 11, 10, 42, 19, 328);
             // 
             // CmdShow
             // 
@@ -283,17 +283,17 @@ namespace NorreLix
             this.Controls.Add(this.CmdShow);
             this.Controls.Add(this.LblTo);
             this.Controls.Add(this.LblFrom);
-            this.Controls.Add(this.dateTimePicker2);
-            this.Controls.Add(this.dateTimePicker1);
+            this.Controls.Add(this.dtpTo);
+            this.Controls.Add(this.dtpFrom);
             this.Controls.Add(this.label1);
             this.Controls.Add(this.OptionComboTxt);
             this.Controls.Add(this.groupBox1);
             this.Controls.Add(this.CRViewer);
-            this.Name = "FrmDocketRegisterNew";
+            this.Name = "frmDocketRegisterNew";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Docket Register";
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
-            this.Load += new System.EventHandler(this.FrmDocketRegisterNew_Load);
+            this.Load += new System.EventHandler(this.frmDocketRegisterNew_Load);
             this.groupBox1.ResumeLayout(false);
             this.groupBox1.PerformLayout();
             this.grpBillPending.ResumeLayout(false);
@@ -347,7 +347,7 @@ And (Docket.FD not in (Select fd from docketStatus where BillingStatus='Closed')
 			}
 			else if(RBDated.Checked)
 			{
-                   strSQL="SELECT dbo.Docket.sno, dbo.Docket.FD,  dbo.DocketMaster.Date AS Docket_date,   dbo.DocketMaster.OrderDesc, dbo.DocketMaster.Party_Code AS Code,  dbo.AccountMaster.Name + ISNULL(', ' + CompanyFirstDetail.Address_1, '') + ISNULL(', ' + CompanyFirstDetail.Address_2, '') + ISNULL(', ' + CompanyFirstDetail.City, '') AS Name, dbo.Docket.ProdDesc,   dbo.Docket.Qty AS Qty_ordered, isnull(dbo.Docket.Balance,dbo.Docket.Qty) as Balance, Docket.Rate,   dbo.Docket.unit, dbo.GetBillInfo(Docket.fd)as BillInfo,dbo.Docket.Remarks,dbo.GetVoucherInfo(Docket.FD) as VoucherInfo, CompletionDate,Sales.Quantity as Billed,DocketMaster.RefNum FROM dbo.Docket  INNER JOIN dbo.DocketMaster ON dbo.Docket.FD = dbo.DocketMaster.FD INNER JOIN  dbo.AccountMaster ON  dbo.DocketMaster.Party_Code = dbo.AccountMaster.codeNo INNER JOIN CompanyFirstDetail ON AccountMaster.codeNo = CompanyFirstDetail.code LEFT OUTER JOIN \n (SELECT        sno, SUM(AMOUNT) AS amount, Sum(Quantity) as Quantity \n FROM            dbo.Sales \n GROUP BY sno) AS Sales ON dbo.Docket.sno = Sales.sno \n where dbo.DocketMaster.Date between '" + FrontClass.getDate(dateTimePicker1.Value) + "' and ' " + FrontClass.getDate(dateTimePicker2.Value) + "' AND  (Docket.Fd like '" + EscapeSql(OptionComboTxt.Text) + "%')  " + strFilter+ "order by dbo.DocketMaster.Date";
+                   strSQL="SELECT dbo.Docket.sno, dbo.Docket.FD,  dbo.DocketMaster.Date AS Docket_date,   dbo.DocketMaster.OrderDesc, dbo.DocketMaster.Party_Code AS Code,  dbo.AccountMaster.Name + ISNULL(', ' + CompanyFirstDetail.Address_1, '') + ISNULL(', ' + CompanyFirstDetail.Address_2, '') + ISNULL(', ' + CompanyFirstDetail.City, '') AS Name, dbo.Docket.ProdDesc,   dbo.Docket.Qty AS Qty_ordered, isnull(dbo.Docket.Balance,dbo.Docket.Qty) as Balance, Docket.Rate,   dbo.Docket.unit, dbo.GetBillInfo(Docket.fd)as BillInfo,dbo.Docket.Remarks,dbo.GetVoucherInfo(Docket.FD) as VoucherInfo, CompletionDate,Sales.Quantity as Billed,DocketMaster.RefNum FROM dbo.Docket  INNER JOIN dbo.DocketMaster ON dbo.Docket.FD = dbo.DocketMaster.FD INNER JOIN  dbo.AccountMaster ON  dbo.DocketMaster.Party_Code = dbo.AccountMaster.codeNo INNER JOIN CompanyFirstDetail ON AccountMaster.codeNo = CompanyFirstDetail.code LEFT OUTER JOIN \n (SELECT        sno, SUM(AMOUNT) AS amount, Sum(Quantity) as Quantity \n FROM            dbo.Sales \n GROUP BY sno) AS Sales ON dbo.Docket.sno = Sales.sno \n where dbo.DocketMaster.Date between '" + FrontClass.getDate(dtpFrom.Value) + "' and ' " + FrontClass.getDate(dtpTo.Value) + "' AND  (Docket.Fd like '" + EscapeSql(OptionComboTxt.Text) + "%')  " + strFilter+ "order by dbo.DocketMaster.Date";
 			}
             else if (RBBillPending.Checked)
             {
@@ -386,7 +386,7 @@ And (Docket.FD not in (Select fd from docketStatus where BillingStatus='Closed')
 
         private string GetBillPendingSQL(string filter)
         {
-            return "exec[dbo].[GetBillPending] '" + dateTimePicker1.Value.ToString("dd/MMM/yyyy") + "','" + dateTimePicker2.Value.ToString("dd/MMM/yyyy") + "','" + EscapeSql(OptionComboTxt.Text) + "','" + EscapeSql(filter) + "'";
+            return "exec[dbo].[GetBillPending] '" + dtpFrom.Value.ToString("dd/MMM/yyyy") + "','" + dtpTo.Value.ToString("dd/MMM/yyyy") + "','" + EscapeSql(OptionComboTxt.Text) + "','" + EscapeSql(filter) + "'";
         }
         private string getFilterText()
         {
@@ -403,18 +403,18 @@ And (Docket.FD not in (Select fd from docketStatus where BillingStatus='Closed')
 		{
 			if(RBBillPending.Checked ||RBDated.Checked)
 			{
-				dateTimePicker1.Enabled =  true;
-				dateTimePicker2.Enabled =  true;
+				dtpFrom.Enabled =  true;
+				dtpTo.Enabled =  true;
 			}
 			else
 			{
-				dateTimePicker1.Enabled =  false;
-				dateTimePicker2.Enabled =  false;
+				dtpFrom.Enabled =  false;
+				dtpTo.Enabled =  false;
 			}
 
 		}
 
-        private void FrmDocketRegisterNew_Load(object sender, EventArgs e)
+        private void frmDocketRegisterNew_Load(object sender, EventArgs e)
         {
             cmbFilter.Items.Add("(No Filter)");
             cmbFilter.Items.Add("Client Name");
@@ -429,17 +429,17 @@ And (Docket.FD not in (Select fd from docketStatus where BillingStatus='Closed')
 
         }
 
-        private void RBPending2_CheckedChanged(object sender, EventArgs e)
+        private void RBBillPending_CheckedChanged(object sender, EventArgs e)
         {
             if (RBBillPending.Checked || RBDated.Checked)
             {
-                dateTimePicker1.Enabled = true;
-                dateTimePicker2.Enabled = true;
+                dtpFrom.Enabled = true;
+                dtpTo.Enabled = true;
             }
             else
             {
-                dateTimePicker1.Enabled = false;
-                dateTimePicker2.Enabled = false;
+                dtpFrom.Enabled = false;
+                dtpTo.Enabled = false;
             }
             if(RBBillPending.Checked)
             {
@@ -461,16 +461,16 @@ And (Docket.FD not in (Select fd from docketStatus where BillingStatus='Closed')
                 string sql = GetBillPendingSQL(getFilterText());
                 DataTable data = Connection.executeQuery(sql);
                 Cursor = Cursors.WaitCursor;
-                using (var sp = new OfficeOpenXml.ExcelPackage())
+                using (var package = new OfficeOpenXml.ExcelPackage())
                 {
                     ExcelWorksheet worksheet;
                     int r = 3;
                     int sr = 3;
-                    string oldsp = "";
+                    string oldSalesPerson = "";
                     string oldFd = "";
                     string oldClient = "";
-                    string sp1;
-                    worksheet = sp.Workbook.Worksheets.Add("Company Dockets");
+                    string salesPerson;
+                    worksheet = package.Workbook.Worksheets.Add("Company Dockets");
 
 
                     worksheet.Cells["A1:M1"].Merge = true;
@@ -495,7 +495,7 @@ And (Docket.FD not in (Select fd from docketStatus where BillingStatus='Closed')
 
                     foreach (System.Data.DataRow dr in data.Rows)
                     {
-                        sp1 = dr["SalesPerson"].ToString();
+                        salesPerson = dr["SalesPerson"].ToString();
                         if (oldFd != dr["FD"].ToString() && oldFd != "")
                         {
                             worksheet.Cells["A" + r.ToString() + ":M" + r.ToString()].Style.Fill.PatternType = OfficeOpenXml.Style.ExcelFillStyle.Solid;
@@ -505,9 +505,9 @@ And (Docket.FD not in (Select fd from docketStatus where BillingStatus='Closed')
                             r++;
                             sr = r;
                         }
-                        if (sp1 != oldsp)
+                        if (salesPerson != oldSalesPerson)
                         {
-                            worksheet = sp.Workbook.Worksheets.Add(sp1);
+                            worksheet = package.Workbook.Worksheets.Add(salesPerson);
 
 
                             worksheet.Cells["A1:M1"].Merge = true;
@@ -527,7 +527,7 @@ And (Docket.FD not in (Select fd from docketStatus where BillingStatus='Closed')
                             worksheet.Cells["A3:C3"].Style.Fill.PatternType = OfficeOpenXml.Style.ExcelFillStyle.Solid;
                             worksheet.Cells["A3:C3"].Style.Fill.BackgroundColor.SetColor(Color.LightGreen);
 
-                            oldsp = sp1;
+                            oldSalesPerson = salesPerson;
                             r = 3;
                             sr = 3;
                         }
@@ -666,7 +666,7 @@ And (Docket.FD not in (Select fd from docketStatus where BillingStatus='Closed')
                         worksheet.Cells["M" + r.ToString()].Style.Numberformat.Format = "#,##0";
                     }
                     FileInfo excelFile = new FileInfo(path);
-                    sp.SaveAs(excelFile);
+                    package.SaveAs(excelFile);
                 }
                 
                 Cursor = Cursors.Arrow;

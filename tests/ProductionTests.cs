@@ -341,8 +341,8 @@ namespace NorreLix.Tests
 			frmDocketRegisterNew form = Ui.Open<frmDocketRegisterNew>("Docket Register (New)");
 			Ui.Get<RadioButton>(form, "RBBillPending").Checked = true;
 			Assert.True(Ui.Get<GroupBox>(form, "grpBillPending").Visible);
-			Ui.Get<DateTimePicker>(form, "dateTimePicker1").Value = new DateTime(2026, 12, 1);
-			Ui.Get<DateTimePicker>(form, "dateTimePicker2").Value = new DateTime(2026, 12, 31);
+			Ui.Get<DateTimePicker>(form, "dtpFrom").Value = new DateTime(2026, 12, 1);
+			Ui.Get<DateTimePicker>(form, "dtpTo").Value = new DateTime(2026, 12, 31);
 			Ui.Get<ComboBox>(form, "OptionComboTxt").Text = "FD";
 			return form;
 		}
@@ -378,8 +378,8 @@ namespace NorreLix.Tests
 			RPTDocketReg form = Ui.Open<RPTDocketReg>("Docket Register");
 			Ui.Get<RadioButton>(form, radio).Checked = true;
 			Ui.Get<ComboBox>(form, "OptionComboTxt").Text = prefix;
-			if (from != null) Ui.Get<DateTimePicker>(form, "dateTimePicker1").Value = from.Value;
-			if (to != null) Ui.Get<DateTimePicker>(form, "dateTimePicker2").Value = to.Value;
+			if (from != null) Ui.Get<DateTimePicker>(form, "dtpFrom").Value = from.Value;
+			if (to != null) Ui.Get<DateTimePicker>(form, "dtpTo").Value = to.Value;
 			Ui.Click(form, "CmdShow");
 			return Ui.LastReport();
 		}
