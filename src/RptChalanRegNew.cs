@@ -163,7 +163,7 @@ namespace NorreLix
 			// Both bounds go through FrontClass.getDate and are passed as strings, so the date
 			// format the database accepts depends on that helper. The pickers keep their time of
 			// day, and the upper bound is compared with <=.
-			string fromDate = FrontClass.getDate((this.CtrlDTFrom.Value));
+			string fromDate = FrontClass.getDate(this.CtrlDTFrom.Value);
 			string toDate = FrontClass.getDate(this.CtrlDTTo.Value);
 			// The report shown before is disposed once a case has put a new one in its place.
 			ReportDocument shownBefore = this.CRViewer.ReportSource as ReportDocument;
@@ -231,13 +231,13 @@ namespace NorreLix
 						da.SelectCommand.Parameters.AddWithValue("?", toDate);
 						da.Fill(dsT,"IssueRegister");
 
-						IssueRegister rptissue = new IssueRegister();
-						TextObject txtfd = (TextObject) rptissue.Section1.ReportObjects["from"];
+						IssueRegister rptIssue = new IssueRegister();
+						TextObject txtfd = (TextObject) rptIssue.Section1.ReportObjects["from"];
 						txtfd.Text = this.CtrlDTFrom.Value.ToShortDateString();
-						TextObject txttd = (TextObject) rptissue.Section1.ReportObjects["to"];
+						TextObject txttd = (TextObject) rptIssue.Section1.ReportObjects["to"];
 						txttd.Text = this.CtrlDTTo.Value.ToShortDateString();
-						rptissue.SetDataSource(dsT);
-						this.CRViewer.ReportSource= rptissue;
+						rptIssue.SetDataSource(dsT);
+						this.CRViewer.ReportSource= rptIssue;
 					}
 					catch(Exception ex)
 					{
@@ -269,13 +269,13 @@ namespace NorreLix
 						// design.
 						da.Fill(dsT,"ChalanRegister");
 
-						RptChalanRegister rptissue = new RptChalanRegister();
-						TextObject txtfd = (TextObject) rptissue.Section1.ReportObjects["from"];
+						RptChalanRegister rptChalan = new RptChalanRegister();
+						TextObject txtfd = (TextObject) rptChalan.Section1.ReportObjects["from"];
 						txtfd.Text = this.CtrlDTFrom.Value.ToShortDateString();
-						TextObject txttd = (TextObject) rptissue.Section1.ReportObjects["to"];
+						TextObject txttd = (TextObject) rptChalan.Section1.ReportObjects["to"];
 						txttd.Text = this.CtrlDTTo.Value.ToShortDateString();
-						rptissue.SetDataSource(dsT);
-						this.CRViewer.ReportSource= rptissue;
+						rptChalan.SetDataSource(dsT);
+						this.CRViewer.ReportSource= rptChalan;
 					}
 					catch(Exception ex)
 					{
@@ -289,7 +289,7 @@ namespace NorreLix
                         // The price column is net of discount, royalty and commission: for
                         // example, 1000 sales, 50 discount, 20 royalty and 30 commission give 900.
                         // Rows are summed per voucher, date, credit account and tax rates.
-                        string A = "SELECT dbo.Sales.date," +
+                        string strSQL = "SELECT dbo.Sales.date," +
                             "dbo.Sales.vnum,dbo.Sales.credit," +
                             " SUM(Sales.price)- sum(sales.discount) - sum(sales.royality) - sum(sales.comm) as price, " +
                             " dbo.Sales.ratestx,dbo.Sales.Addstxrate," +
@@ -307,22 +307,22 @@ namespace NorreLix
                         // report is bound to an empty DataSet.
                         try
                         {
-                            System.Data.OleDb.OleDbDataAdapter da = new System.Data.OleDb.OleDbDataAdapter(A, FrontClass.dbConnection);
+                            System.Data.OleDb.OleDbDataAdapter da = new System.Data.OleDb.OleDbDataAdapter(strSQL, FrontClass.dbConnection);
                             da.SelectCommand.Parameters.AddWithValue("?", fromDate);
                             da.SelectCommand.Parameters.AddWithValue("?", toDate);
                             da.Fill(dsT, "SOS");
                         }
-                        catch (Exception E3)
+                        catch (Exception ex)
                         {
-                            MessageBox.Show(E3.Message);
+                            MessageBox.Show(ex.Message);
                         }
-                        Stat_of_Sale rptissue = new Stat_of_Sale();
-                        TextObject txtfd = (TextObject)rptissue.Section1.ReportObjects["from"];
+                        Stat_of_Sale rptStatOfSale = new Stat_of_Sale();
+                        TextObject txtfd = (TextObject)rptStatOfSale.Section1.ReportObjects["from"];
                         txtfd.Text = this.CtrlDTFrom.Value.ToShortDateString();
-                        TextObject txttd = (TextObject)rptissue.Section1.ReportObjects["to"];
+                        TextObject txttd = (TextObject)rptStatOfSale.Section1.ReportObjects["to"];
                         txttd.Text = this.CtrlDTTo.Value.ToShortDateString();
-                        rptissue.SetDataSource(dsT);
-                        this.CRViewer.ReportSource = rptissue;
+                        rptStatOfSale.SetDataSource(dsT);
+                        this.CRViewer.ReportSource = rptStatOfSale;
 
 
                         break;
@@ -351,13 +351,13 @@ namespace NorreLix
 						// "InputTaxPurchase" to match the Input_Tax report.
 						da.Fill(dsT,"InputTaxPurchase");
 
-						Input_Tax rptissue = new Input_Tax();
-					    TextObject txtfd = (TextObject) rptissue.Section1.ReportObjects["from"];
+						Input_Tax rptInputTax = new Input_Tax();
+					    TextObject txtfd = (TextObject) rptInputTax.Section1.ReportObjects["from"];
 						txtfd.Text = this.CtrlDTFrom.Value.ToShortDateString();
-						TextObject txttd = (TextObject) rptissue.Section1.ReportObjects["to"];
+						TextObject txttd = (TextObject) rptInputTax.Section1.ReportObjects["to"];
 						txttd.Text = this.CtrlDTTo.Value.ToShortDateString();
-						rptissue.SetDataSource(dsT);
-						this.CRViewer.ReportSource= rptissue;
+						rptInputTax.SetDataSource(dsT);
+						this.CRViewer.ReportSource= rptInputTax;
 					}
 					catch(Exception ex)
 					{
@@ -378,13 +378,13 @@ namespace NorreLix
 						da.SelectCommand.Parameters.AddWithValue("?", fromDate);
 						da.SelectCommand.Parameters.AddWithValue("?", toDate);
 						da.Fill(dsT,"Sales");
-						NorreLix.SalesRegisterN rptissue = new SalesRegisterN(); 
-						TextObject txtfd = (TextObject) rptissue.Section1.ReportObjects["from"];
+						NorreLix.SalesRegisterN rptSales = new SalesRegisterN(); 
+						TextObject txtfd = (TextObject) rptSales.Section1.ReportObjects["from"];
 						txtfd.Text = this.CtrlDTFrom.Value.ToShortDateString();
-						TextObject txttd = (TextObject) rptissue.Section1.ReportObjects["to"];
+						TextObject txttd = (TextObject) rptSales.Section1.ReportObjects["to"];
 						txttd.Text = this.CtrlDTTo.Value.ToShortDateString();
-						rptissue.SetDataSource(dsT);
-						this.CRViewer.ReportSource= rptissue;
+						rptSales.SetDataSource(dsT);
+						this.CRViewer.ReportSource= rptSales;
 					}
 					catch(Exception ex)
 					{
@@ -413,13 +413,13 @@ namespace NorreLix
 						da.SelectCommand.Parameters.AddWithValue("?", fromDate);
 						da.SelectCommand.Parameters.AddWithValue("?", toDate);
 						da.Fill(dsT,"Purchase");
-						Purchase_registerN rptissue = new Purchase_registerN(); 
-						TextObject txtfd = (TextObject) rptissue.Section1.ReportObjects["from"];
-						txtfd.Text = this.CtrlDTFrom.Value.ToShortDateString().ToString();
-						TextObject txttd = (TextObject) rptissue.Section1.ReportObjects["to"];
-						txttd.Text = this.CtrlDTTo.Value.ToShortDateString().ToString();
-						rptissue.SetDataSource(dsT);
-						this.CRViewer.ReportSource= rptissue;
+						Purchase_registerN rptPurchase = new Purchase_registerN(); 
+						TextObject txtfd = (TextObject) rptPurchase.Section1.ReportObjects["from"];
+						txtfd.Text = this.CtrlDTFrom.Value.ToShortDateString();
+						TextObject txttd = (TextObject) rptPurchase.Section1.ReportObjects["to"];
+						txttd.Text = this.CtrlDTTo.Value.ToShortDateString();
+						rptPurchase.SetDataSource(dsT);
+						this.CRViewer.ReportSource= rptPurchase;
 					}
 					catch(Exception ex)
 					{
@@ -448,13 +448,13 @@ namespace NorreLix
 						da.SelectCommand.Parameters.AddWithValue("?", fromDate);
 						da.SelectCommand.Parameters.AddWithValue("?", toDate);
 						da.Fill(dsT,"SalesRegister");
-						NorreLix.CRSalesRegisterNew rptissue = new CRSalesRegisterNew(); 
+						NorreLix.CRSalesRegisterNew rptSalesRegister = new CRSalesRegisterNew(); 
 						// Unlike the other reports, this one takes a single "heading" text object
 						// carrying both dates instead of separate "from" and "to" objects.
-						TextObject txtHeading = (TextObject) rptissue.Section1.ReportObjects["heading"];
-						txtHeading.Text = "Sales Register From " + this.CtrlDTFrom.Value.ToShortDateString().ToString() + " to "+ this.CtrlDTTo.Value.ToShortDateString().ToString();
-						rptissue.SetDataSource(dsT);
-						this.CRViewer.ReportSource= rptissue;
+						TextObject txtHeading = (TextObject) rptSalesRegister.Section1.ReportObjects["heading"];
+						txtHeading.Text = "Sales Register From " + this.CtrlDTFrom.Value.ToShortDateString() + " to "+ this.CtrlDTTo.Value.ToShortDateString();
+						rptSalesRegister.SetDataSource(dsT);
+						this.CRViewer.ReportSource= rptSalesRegister;
 					}
 					catch(Exception ex)
 					{

@@ -171,14 +171,11 @@ namespace NorreLix
 
 		/// <summary>
 		/// Builds the delivery challan register for the docket typed or picked in cmbDocket; the
-		/// date pickers are read but not used by the query.
+		/// date pickers are not used by the query.
 		/// </summary>
 		private void cmdRep_Click(object sender, System.EventArgs e)
 		{
 			String strlist;
-			
-			string strdtFrom=FrontClass.getDate(CtrlDTFrom.Value);
-			string strdtTo=FrontClass.getDate(CtrlDTTo.Value);
 			
 			DataSet ds = new DataSet();
 			// The single ? placeholder is bound to cmbDocket.Text below, so the docket prefix is
@@ -204,8 +201,8 @@ namespace NorreLix
 			// throws when the lookup returns null.
 			TextObject from = (TextObject)rw.Section1.ReportObjects["from"];
 			from.Text ="";
-			TextObject cmpName = (TextObject)rw.Section1.ReportObjects["Text2"];
-			cmpName.Text ="Delivery Chalan Register of "+cmbDocket.Text;
+			TextObject text2 = (TextObject)rw.Section1.ReportObjects["Text2"];
+			text2.Text ="Delivery Chalan Register of "+cmbDocket.Text;
 			TextObject text6 = (TextObject)rw.Section1.ReportObjects["Text6"];
 			text6.Text = "";
 			TextObject text1 = (TextObject)rw.Section1.ReportObjects["Text1"];
@@ -245,7 +242,7 @@ namespace NorreLix
                 {
                     // GetString throws on a NULL FD, and the catch below then stops filling the
                     // list partway through.
-                    cmbDocket.Items.Add(dr.GetString(0).ToString());
+                    cmbDocket.Items.Add(dr.GetString(0));
 
                 }
 
