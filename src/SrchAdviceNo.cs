@@ -93,7 +93,7 @@ namespace NorreLix
 			this.SrchBtn.Size = new System.Drawing.Size(56, 24);
 			this.SrchBtn.TabIndex = 2;
 			this.SrchBtn.Text = "Search";
-			this.SrchBtn.Click += new System.EventHandler(this.button1_Click);
+			this.SrchBtn.Click += new System.EventHandler(this.SrchBtn_Click);
 			// 
 			// SrchAdviceNo
 			// 
@@ -112,7 +112,7 @@ namespace NorreLix
 		}
 		#endregion
 
-		private void button1_Click(object sender, System.EventArgs e)
+		private void SrchBtn_Click(object sender, System.EventArgs e)
 		{
 			
 			try

@@ -209,7 +209,7 @@ namespace NorreLix
             this.dtpDate.Size = new System.Drawing.Size(91, 20);
             this.dtpDate.TabIndex = 3;
             this.dtpDate.Value = new System.DateTime(2008, 12, 26, 4, 34, 16, 0);
-            this.dtpDate.ValueChanged += new System.EventHandler(this.CtrlDTPicker_ValueChanged);
+            this.dtpDate.ValueChanged += new System.EventHandler(this.dtpDate_ValueChanged);
             // 
             // cmdAddAnother
             // 
@@ -394,7 +394,7 @@ namespace NorreLix
         /// <summary>
         /// Changing the date renumbers the voucher, since numbering restarts per date.
         /// </summary>
-        private void CtrlDTPicker_ValueChanged(object sender, EventArgs e)
+        private void dtpDate_ValueChanged(object sender, EventArgs e)
         {
             txtVR.Text = GenerateVoucherNumber(dtpDate.Value);
          }
@@ -457,7 +457,7 @@ namespace NorreLix
             {
                 try
                 {
-                    SaveVocuher();
+                    SaveVoucher();
                     this.Close();
 
                 }
@@ -476,9 +476,9 @@ namespace NorreLix
             return value.ToString().Replace("'", "''");
         }
 
-        private void SaveVocuher()
+        private void SaveVoucher()
         {
-            DataTable deletedRow; DataTable newRow; DataTable modifiedRow;
+            DataTable deletedRows; DataTable newRows; DataTable modifiedRows;
             string dt = dtpDate.Value.ToString("dd-MMM-yyyy");
 
             string VrNo = txtVR.Text;
@@ -490,14 +490,14 @@ namespace NorreLix
                 DataTable dtbl = (DataTable)dgDetails.DataSource;
                 // Changes are taken by row state, so only rows added, edited or removed since
                 // binding produce SQL.
-                deletedRow = dtbl.GetChanges(DataRowState.Deleted);
-                newRow = dtbl.GetChanges(DataRowState.Added);
-                modifiedRow = dtbl.GetChanges(DataRowState.Modified);
+                deletedRows = dtbl.GetChanges(DataRowState.Deleted);
+                newRows = dtbl.GetChanges(DataRowState.Added);
+                modifiedRows = dtbl.GetChanges(DataRowState.Modified);
 
                 String deletedQry = "";
-                if (deletedRow != null)
+                if (deletedRows != null)
                 {
-                    foreach (DataRow dr in deletedRow.Rows)
+                    foreach (DataRow dr in deletedRows.Rows)
                     {
                         // Deleted rows expose only their Original version, hence the explicit
                         // DataRowVersion.
@@ -506,16 +506,16 @@ namespace NorreLix
                     }
                 }
                 string modifiedQry = "";
-                if (modifiedRow != null)
-                    foreach (DataRow dr in modifiedRow.Rows)
+                if (modifiedRows != null)
+                    foreach (DataRow dr in modifiedRows.Rows)
                     {
                         string id = dr["TransId", DataRowVersion.Original].ToString();
                         modifiedQry = modifiedQry + "Update JVouchers Set Details='" + SqlText(dr["Details"]) + "',AccountCode='" + SqlText(dr["AccountCode"]) + "',DebitAmount=" + (dr["DebitAmount"] == DBNull.Value ? "0" : dr["DebitAmount"].ToString()) + ",CreditAmount=" + (dr["CreditAmount"] == DBNull.Value ? "0" : dr["CreditAmount"].ToString()) + " where TRansId=" + id + ";";
                     }
 
                 string newQry = "";
-                if (newRow != null)
-                    foreach (DataRow dr in newRow.Rows)
+                if (newRows != null)
+                    foreach (DataRow dr in newRows.Rows)
                     {
                         newQry = newQry + "insert into JVouchers (VNO,Date,Details,AccountCode,DebitAmount,CreditAmount) values('" + SqlText(VrNo) + "','" + dt + "','" + SqlText(dr["Details"]) + "','" + SqlText(dr["AccountCode"]) + "'," + (dr["DebitAmount"] == DBNull.Value ? "0" : dr["DebitAmount"].ToString()) + "," + (dr["CreditAmount"] == DBNull.Value ? "0" : dr["CreditAmount"].ToString()) + ");";
                     }
@@ -562,7 +562,7 @@ namespace NorreLix
             {
                 try
                 {
-                    SaveVocuher();
+                    SaveVoucher();
                     this.NewVoucher();
 
                 }
