@@ -109,7 +109,7 @@ namespace NorreLix
 		/// leaves the list empty rather than closing the form.
 		/// </summary>
 		private void RPTDocStatus_Load(object sender, System.EventArgs e)
-		{				this.Parent.Refresh();			try				{			cmbDocketNo.Items.Add("Temp Item");			cmbDocketNo.Items.Clear();			string SQLString=" select FD from DocketMaster ";			OleDbCommand CMD = new OleDbCommand(SQLString,FrontClass.dbConnection);			OleDbDataReader reader1=CMD.ExecuteReader(); 			while(reader1.Read())			{				cmbDocketNo.Items.Add(reader1.GetString(0).ToString());			}			reader1.Close();		}			catch (Exception er)				{			MessageBox.Show(er.Message);		}		}
+		{				this.Parent.Refresh();			try				{			cmbDocketNo.Items.Add("Temp Item");			cmbDocketNo.Items.Clear();			string SQLString=" select FD from DocketMaster ";			OleDbCommand CMD = new OleDbCommand(SQLString,FrontClass.dbConnection);			OleDbDataReader reader1=CMD.ExecuteReader(); 			while(reader1.Read())			{				cmbDocketNo.Items.Add(reader1.GetString(0));			}			reader1.Close();		}			catch (Exception er)				{			MessageBox.Show(er.Message);		}		}
 		private void cmdEnter_Click(object sender, System.EventArgs e)
 		       
 			{			if (reportName == "Docket")			{				if(cmbDocketNo.FindStringExact(cmbDocketNo.Text.Trim())==-1)				{					MessageBox.Show("Invalid Docket Number","Error");				}				else					{						try									

@@ -210,7 +210,7 @@ namespace NorreLix
                 RecFlexGrid.set_TextMatrix(numRows, 3, myReader.GetString(0).Trim());
                 RecFlexGrid.set_TextMatrix(numRows, 2, myReader.GetString(1).Trim());
                 RecFlexGrid.set_TextMatrix(numRows, 1, myReader.GetString(2).Trim());
-                RecFlexGrid.set_TextMatrix(numRows, 0, ((System.DateTime)myReader.GetValue(3)).ToShortDateString().ToString());
+                RecFlexGrid.set_TextMatrix(numRows, 0, ((System.DateTime)myReader.GetValue(3)).ToShortDateString());
                 RecFlexGrid.set_TextMatrix(numRows, 4, myReader.GetString(4).Trim());
                 RecFlexGrid.set_TextMatrix(numRows, 6, myReader.GetString(5).Trim());
                 RecFlexGrid.set_TextMatrix(numRows, 5, myReader.GetString(6).Trim());
@@ -232,11 +232,11 @@ namespace NorreLix
         /// </summary>
         protected void Set_Status_Flag()
         {
-            if (RecFlexGrid.get_TextMatrix(RecFlexGrid.RowSel, 6).ToString() == "Y")
+            if (RecFlexGrid.get_TextMatrix(RecFlexGrid.RowSel, 6) == "Y")
             {
                 RecFlexGrid.set_TextMatrix(RecFlexGrid.RowSel, 6, "N");
             }
-            else if (RecFlexGrid.get_TextMatrix(RecFlexGrid.RowSel, 6).ToString() == "N")
+            else if (RecFlexGrid.get_TextMatrix(RecFlexGrid.RowSel, 6) == "N")
             {
                 RecFlexGrid.set_TextMatrix(RecFlexGrid.RowSel, 6, "Y");
             }
@@ -255,7 +255,7 @@ namespace NorreLix
 
             OleDbCommand mySqlCommand = new OleDbCommand(strSqlQuery, FrontClass.dbConnection);
             // Added in the order of the ? marks: status, then advice number.
-            mySqlCommand.Parameters.AddWithValue("@Status", RecFlexGrid.get_TextMatrix(RecFlexGrid.RowSel, 6).ToString());
+            mySqlCommand.Parameters.AddWithValue("@Status", RecFlexGrid.get_TextMatrix(RecFlexGrid.RowSel, 6));
             mySqlCommand.Parameters.AddWithValue("@AdviceNo", (object)RecFlexGrid.get_TextMatrix(RecFlexGrid.RowSel, 2) ?? DBNull.Value);
             mySqlCommand.ExecuteNonQuery();
         }
